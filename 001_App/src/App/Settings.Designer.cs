@@ -1,0 +1,21 @@
+namespace App
+{
+	using System.CodeDom.Compiler;
+	using System.Configuration;
+
+	[GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "10.0.0.0")]
+	internal sealed class Settings : ApplicationSettingsBase
+	{
+		public static Settings Default
+		{
+			get
+			{
+				return Settings.defaultInstance;
+			}
+		}
+
+		public Settings() {}
+
+		private static Settings defaultInstance = (Settings)SettingsBase.Synchronized(new Settings());
+	}
+}

@@ -1,0 +1,163 @@
+namespace App
+{
+	using System;
+	using System.IO;
+	using System.IO.Compression;
+	using System.Text;
+	using Localization;
+
+	public class ZipExtractor
+	{
+		private string sourcePath;
+
+		private string destinationPath;
+
+		private byte[] header;
+
+		private byte[] compressedData;
+
+		private byte[] uncompressedData;
+
+		private int fileNameLength;
+
+		private int extraFieldLength;
+
+		private long compressedSize;
+
+		private long uncompressedSize;
+
+		private string fileName;
+
+		private int dataOffset;
+
+		private byte[] signature = new byte[]{
+			4,
+			3,
+			0x4b,
+			0x50
+		};
+
+		public string SourcePath
+		{
+			get
+			{
+				return this.sourcePath;
+			}
+			set
+			{
+				this.sourcePath = value;
+			}
+		}
+
+		public string DestinationPath
+		{
+			get
+			{
+				return this.destinationPath;
+			}
+			set
+			{
+				this.destinationPath = value;
+			}
+		}
+
+		private void ReadHeader()
+		{
+			FileStream fileStream = File.OpenRead(this.SourcePath);
+			long num = fileStream.Length;
+			long num2 = 300L;
+			long num3 = (num >= num2) ? num2 : num;
+			this.header = new byte[num3];
+			fileStream.Read(this.header, 0, this.header.Length);
+			fileStream.Close();
+		}
+
+		private bool IsValidHeader()
+		{
+			if (this.header.Length < 30)
+			{
+				return false;
+			}
+
+			bool flag = true;
+			for (int i = 0; i < 4; i++)
+			{
+				if (this.header[i] != this.signature[3 - i])
+				{
+					flag = false;
+				}
+			}
+
+			return flag;
+		}
+
+		private void ParseHeader()
+		{
+			this.fileNameLength = BitConverter.ToUInt16(this.header, 26);
+			this.extraFieldLength = BitConverter.ToUInt16(this.header, 28);
+			this.compressedSize = BitConverter.ToUInt32(this.header, 18);
+			this.uncompressedSize = BitConverter.ToUInt32(this.header, 22);
+			this.dataOffset = 30 + this.fileNameLength + this.extraFieldLength;
+			this.fileName = Encoding.UTF8.GetString(this.header, 30, this.fileNameLength);
+		}
+
+		private void ReadCompressedData()
+		{
+			FileStream fileStream = File.OpenRead(this.SourcePath);
+			this.compressedData = new byte[this.compressedSize + 10L];
+			fileStream.Seek(this.dataOffset, SeekOrigin.Begin);
+			fileStream.Read(this.compressedData, 0, (int) this.compressedSize);
+			fileStream.Close();
+		}
+
+		private void Decompress()
+		{
+			MemoryStream memoryStream = new MemoryStream(this.compressedData);
+			DeflateStream deflateStream = new DeflateStream(memoryStream, CompressionMode.Decompress);
+			this.uncompressedData = new byte[this.uncompressedSize];
+			int num = 0;
+			int num2 = 0;
+			byte[] array = new byte[250000];
+			do
+			{
+				num2 = deflateStream.Read(array, 0, array.Length);
+				Buffer.BlockCopy(array, 0, this.uncompressedData, num, num2);
+				num += num2;
+			}
+			while (num2 > 0);
+			deflateStream.Close();
+			memoryStream.Close();
+		}
+
+		private void WriteOutput()
+		{
+			FileStream fileStream = File.Create(this.DestinationPath);
+			fileStream.Write(this.uncompressedData, 0, this.uncompressedData.Length);
+			fileStream.Close();
+		}
+
+		public void Extract()
+		{
+			if (string.IsNullOrWhiteSpace(this.SourcePath))
+			{
+				throw new Exception(Strings.NullPathMessage());
+			}
+
+			if (string.IsNullOrWhiteSpace(this.DestinationPath))
+			{
+				throw new Exception(Strings.NullVersionMessage());
+			}
+
+			this.ReadHeader();
+			if (!this.IsValidHeader())
+			{
+				throw new Exception(Strings.InvalidZipMessage());
+			}
+
+			this.ParseHeader();
+			this.ReadCompressedData();
+			this.Decompress();
+			this.WriteOutput();
+		}
+	}
+}
