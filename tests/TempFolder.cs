@@ -1,0 +1,28 @@
+using System;
+using System.IO;
+
+namespace Tests
+{
+    /// <summary>
+    /// Gives each test a new empty folder under the system temp folder and deletes it afterwards.
+    /// </summary>
+    public abstract class TempFolder : IDisposable
+    {
+        protected readonly string Folder = Path.Combine(Path.GetTempPath(), "tests-" + Guid.NewGuid().ToString("N"));
+
+        protected TempFolder()
+        {
+            Directory.CreateDirectory(Folder);
+        }
+
+        protected string PathOf(string name)
+        {
+            return Path.Combine(Folder, name);
+        }
+
+        public virtual void Dispose()
+        {
+            Directory.Delete(Folder, true);
+        }
+    }
+}
