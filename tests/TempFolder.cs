@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using Xunit;
+
+// The program keeps its settings in one static place, so the tests run one after the other.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {

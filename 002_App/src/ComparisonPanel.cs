@@ -11,7 +11,7 @@ namespace App
     /// Exports the selected object from two folders on two background workers, then compares the
     /// two exported files once both are done.
     /// </summary>
-    public class ComparisonPanel : analyser
+    public class ComparisonPanel : WorkFileBase
     {
         private FileRecord variableInfo;
         private ScriptBridge tree;
@@ -84,9 +84,9 @@ namespace App
             // second StartComparison on the same instance compares after the first worker.
             if (numThreadsFinished > 1)
             {
-                CompareFiles(leftOutputFile, rightOutputFile);
-                ProcessFile(leftOutputFile);
-                ProcessFile(rightOutputFile);
+                RunProcess(leftOutputFile, rightOutputFile);
+                DeleteFile(leftOutputFile);
+                DeleteFile(rightOutputFile);
             }
         }
 
@@ -102,9 +102,9 @@ namespace App
         /// </summary>
         public void StartComparison()
         {
-            PrepareComparison();
-            leftOutputFile = getSYIFileFromSourceFilePath(LeftFolder);
-            rightOutputFile = getSYIFileFromSourceFilePath(RightFolder);
+            DeleteOldFiles();
+            leftOutputFile = CreateUniqueFile(LeftFolder);
+            rightOutputFile = CreateUniqueFile(RightFolder);
             BackgroundWorker backgroundWorker = new BackgroundWorker
             {
                 WorkerReportsProgress = false,

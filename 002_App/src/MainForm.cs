@@ -137,7 +137,7 @@ namespace App
 			var finder = new ProgramVersionFinder();
 			// The extra project page section is added only when the finder reports 8 or more, or
 			// when the user has turned detection off in the options.
-			var showExtra = finder.NavVersion() >= 8 || Program.GetSettings().DisableFinsqlDetection;
+			var showExtra = finder.NavVersion >= 8 || Program.GetSettings().DisableFinsqlDetection;
 			Program.GetSession().WriteLogLine(StringTable.GetText499());
 
 			Bridge.ReadEnvironment();
@@ -249,11 +249,11 @@ namespace App
 			}
 
 			ComparisonPanel panel = new ComparisonPanel();
-			panel.SetRecord(CurrentRecord);
-			panel.SetBridge(Bridge);
-			panel.SetProjectFolder(Program.GetSettings().DataDirectory + StringTable.GetText36() + CurrentProject.Label + StringTable.GetText36());
-			panel.SetLeftFolder(CompareVersions[FirstIndex]);
-			panel.SetRightFolder(CompareVersions[LastIndex]);
+			panel.SelectedRecord = CurrentRecord;
+			panel.Tree = Bridge;
+			panel.ProjectFolder = Program.GetSettings().DataDirectory + StringTable.GetText36() + CurrentProject.Label + StringTable.GetText36();
+			panel.LeftFolder = CompareVersions[FirstIndex];
+			panel.RightFolder = CompareVersions[LastIndex];
 			panel.StartComparison();
 		}
 
@@ -1377,10 +1377,10 @@ namespace App
 		/// </summary>
 		private void OnCompareCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			bool hasResults = ((ComparisonJobBase)ActiveJob).ResultCount() > 0;
+			bool hasResults = ((DiffJob)ActiveJob).GetBlockCount() > 0;
 			if (hasResults)
 			{
-				ActiveJob.SaveResults();
+				ActiveJob.ShowDifferences();
 			}
 
 			// The timer is stopped before ActiveJob becomes null, because OnProgressTick reads
@@ -1404,27 +1404,27 @@ namespace App
 		{
 			// Runs on a worker thread. Cancellation only works through ActiveJob.CancelRequested,
 			// which is set from OnProjectCommand or OnFormClosing.
-			ActiveJob.Execute();
+			ActiveJob.Run();
 		}
 
 		private void OnProgressTick(object sender, EventArgs e)
 		{
 			string status = StringTable.GetText276();
-			switch (((ComparisonJobBase)ActiveJob).CurrentMode())
+			switch (((DiffJob)ActiveJob).GetStage())
 			{
-				case ComparisonJobBase.ViewMode.Comparing:
+				case DiffJob.JobStage.Diffed:
 					status = StringTable.GetText277();
 					break;
-				case ComparisonJobBase.ViewMode.Starting:
+				case DiffJob.JobStage.Start:
 					status = StringTable.GetText278();
 					break;
-				case ComparisonJobBase.ViewMode.Loading:
+				case DiffJob.JobStage.Loaded:
 					status = StringTable.GetText279();
 					break;
-				case ComparisonJobBase.ViewMode.Saving:
+				case DiffJob.JobStage.Written:
 					status = StringTable.GetText280();
 					break;
-				case ComparisonJobBase.ViewMode.Finished:
+				case DiffJob.JobStage.Reset:
 					status = StringTable.GetText281();
 					break;
 			}
@@ -1465,10 +1465,10 @@ namespace App
 			string leftFolder = Program.GetSettings().DataDirectory + StringTable.GetText36() + CurrentProject.Label + StringTable.GetText36() + left;
 			string rightFolder = Program.GetSettings().DataDirectory + StringTable.GetText36() + CurrentProject.Label + StringTable.GetText36() + right;
 			ActiveJob = new global::Models.AppSettings();
-			ActiveJob.SetBasePath(Program.GetSettings().DataDirectory + StringTable.GetText36() + CurrentProject.Label + StringTable.GetText36());
-			ActiveJob.SetLeftVersion(left);
-			ActiveJob.SetRightVersion(right);
-			ActiveJob.SetChanges(Bridge.QueryText(leftFolder, rightFolder));
+			ActiveJob.SetOutputPrefix(Program.GetSettings().DataDirectory + StringTable.GetText36() + CurrentProject.Label + StringTable.GetText36());
+			ActiveJob.SetLeftSource(left);
+			ActiveJob.SetRightSource(right);
+			ActiveJob.SetSourceText(Bridge.QueryText(leftFolder, rightFolder));
 			// The timer is created once and reused by later comparisons. It ticks every 500 ms to
 			// copy the job's mode into the status text.
 			if (progressTimer == null)
@@ -2787,7 +2787,7 @@ namespace App
 		public void BuildTree()
 		{
 			//Sort list by record name
-			IOrderedEnumerable<FileRecord> orderedData = objectIndex.Records().OrderBy(record => record.Name);
+			IOrderedEnumerable<FileRecord> orderedData = objectIndex.Records.OrderBy(record => record.Name);
 
 			string currentName = null;
 
@@ -2841,10 +2841,10 @@ namespace App
 			ShowLines(new string[0], 0);
 
 			// Clear details
-			objectIndex.SetOffsets(null);
+			objectIndex.Offsets = null;
 
 			// Remember file path that was used to populate where used
-			objectIndex.SetBasePath(WhereUsedPath);
+			objectIndex.BasePath = WhereUsedPath;
 
 			// Reset details tab to default
 			detailTabs.SelectedIndex = 0;
@@ -3067,7 +3067,7 @@ namespace App
 		{
 			// The end is inclusive. Example: StartLine 100 with LineCount 5 matches lines 100 to
 			// 105. The first record that matches wins.
-			return objectIndex.Records().Where(record => (record.StartLine <= linePosition) && !(record.StartLine + record.LineCount < linePosition)).FirstOrDefault();
+			return objectIndex.Records.Where(record => (record.StartLine <= linePosition) && !(record.StartLine + record.LineCount < linePosition)).FirstOrDefault();
 		}
 
 		/// <summary>
@@ -3112,7 +3112,7 @@ namespace App
 		private void ShowSummary(FileRecord record, int pos)
 		{
 			//Lazy load browser data
-			if (objectIndex.Offsets() == null)
+			if (objectIndex.Offsets == null)
 			{
 				objectIndex.LoadOffsets();
 				SetDiffIndex(new DiffIndex(WhereUsedPath + StringTable.GetText519()));
@@ -3634,8 +3634,8 @@ namespace App
 
 		private void ShowSingleVersionNotice(string toFind)
 		{
-			AboutDialog dialog = new AboutDialog();
-			dialog.SetVersion(toFind);
+			ResultForm dialog = new ResultForm();
+			dialog.SetOutputText(toFind);
 			dialog.ShowDialog(this);
 			dialog.Dispose();
 

@@ -125,7 +125,7 @@ namespace App
         /// </summary>
         protected void DeleteOldFiles()
         {
-            DirectoryInfo _DirectoryInfo = new DirectoryInfo(Program.GetSettings().os);
+            DirectoryInfo _DirectoryInfo = new DirectoryInfo(Program.GetSettings().DataDirectory);
             FileInfo[] _FileInfos = _DirectoryInfo.GetFiles(StringTable.GetText15());
             foreach (FileInfo _FileInfo in _FileInfos)
             {
@@ -156,7 +156,7 @@ namespace App
                 _Counter++;
                 // Next(5000) can return 0, which ToRoman maps to its out-of-range result.
                 string s = this.ToRoman(_Random.Next(5000));
-                _TempFilename = Program.GetSettings().os + StringTable.GetText16() + s + StringTable.GetText17() + name + StringTable.GetText18();
+                _TempFilename = Program.GetSettings().DataDirectory + StringTable.GetText16() + s + StringTable.GetText17() + name + StringTable.GetText18();
                 if (File.Exists(_TempFilename))
                 {
                     _TempFilename = string.Empty;
@@ -188,7 +188,7 @@ namespace App
         protected void RunProcess(string leftFile, string rightFile)
         {
             System.Diagnostics.Process _Process = new System.Diagnostics.Process();
-            _Process.StartInfo.FileName = Program.GetSettings().b;
+            _Process.StartInfo.FileName = Program.GetSettings().TextComparisonPath;
             _Process.StartInfo.Arguments = StringTable.GetText20() + leftFile + StringTable.GetText21() + rightFile + StringTable.GetText20();
             _Process.Start();
             _Process.WaitForExit();

@@ -17,7 +17,9 @@ namespace App
     {
         public static bool IsUpdateAvailable()
         {
-            string remoteVersion = extractVersionNumber(convertHTMLinTextList(downloadInformationFile(StringTable.GetText630())));
+            // The variable points the check at another page, such as one served on this machine.
+            string url = Environment.GetEnvironmentVariable("VERSION_EXPLORER_UPDATE_URL");
+            string remoteVersion = extractVersionNumber(convertHTMLinTextList(downloadInformationFile(string.IsNullOrWhiteSpace(url) ? StringTable.GetText630() : url)));
             // Any difference counts as an update, including a remote version older than the local
             // one; an empty result means no update.
             return (!string.IsNullOrWhiteSpace(remoteVersion) && remoteVersion != thisAppVersion());

@@ -22,8 +22,8 @@ namespace Models
         /// </summary>
         private void BuildPatterns()
         {
-            string[] _StartSigns1 = global::App.Program.GetSettings().C.Split(new char[] { '*' });
-            string[] _StartSigns2 = global::App.Program.GetSettings().c.Split(new char[] { '*' });
+            string[] _StartSigns1 = global::App.Program.GetSettings().CodeCommentStart.Split(new char[] { '*' });
+            string[] _StartSigns2 = global::App.Program.GetSettings().CodeCommentEnd.Split(new char[] { '*' });
             IEnumerable<string> _Signs1 = _StartSigns1.Select(_StartSign => _StartSign.ToLower());
             IEnumerable<string> _Signs2 = _StartSigns2.Select(_StartSign => _StartSign.ToLower());
 
