@@ -91,9 +91,22 @@ namespace App
             return string.Empty;
         }
 
-        private static string CheckFolder(string folder, string name, string what)
+        /// <summary>
+        /// Checks the names of a project and, when given, of its version, then that the folder
+        /// exists.
+        /// </summary>
+        private static string CheckExisting(string what, params string[] names)
         {
-            return Directory.Exists(folder) ? string.Empty : "The " + what + " '" + name + "' does not exist.";
+            foreach (string name in names)
+            {
+                string error = CheckName(name, what);
+                if (error.Length > 0)
+                {
+                    return error;
+                }
+            }
+
+            return Directory.Exists(DataFolder(names)) ? string.Empty : "The " + what + " '" + string.Join(" ", names) + "' does not exist.";
         }
 
         /// <summary>
@@ -145,10 +158,8 @@ namespace App
         /// </summary>
         public string TryEvaluate(string label)
         {
-            string error = CheckName(label, "project");
-            string folder = error.Length > 0 ? null : DataFolder(label);
-            error = error.Length > 0 ? error : CheckFolder(folder, label, "project");
-            return error.Length > 0 ? error : DeleteFolder(folder);
+            string error = CheckExisting("project", label);
+            return error.Length > 0 ? error : DeleteFolder(DataFolder(label));
         }
 
         /// <summary>
@@ -156,11 +167,8 @@ namespace App
         /// </summary>
         public string Compute(string label, string version)
         {
-            string error = CheckName(label, "project");
-            error = error.Length > 0 ? error : CheckName(version, "version");
-            string folder = error.Length > 0 ? null : DataFolder(label, version);
-            error = error.Length > 0 ? error : CheckFolder(folder, label + " " + version, "version");
-            return error.Length > 0 ? error : DeleteFolder(folder);
+            string error = CheckExisting("version", label, version);
+            return error.Length > 0 ? error : DeleteFolder(DataFolder(label, version));
         }
 
         /// <summary>
@@ -188,12 +196,7 @@ namespace App
         /// </summary>
         public string QueryWithOutput(string label, out string error)
         {
-            error = CheckName(label, "project");
-            if (error.Length == 0)
-            {
-                error = CheckFolder(DataFolder(label), label, "project");
-            }
-
+            error = CheckExisting("project", label);
             return error.Length > 0 ? string.Empty : DataFolder(label, DateTime.Now.ToString("yyyyMMdd-HHmmss"));
         }
 
