@@ -560,7 +560,7 @@ namespace App
 		{
 			object fontPoints = optionsBrowser.GetDomValue(StringTable.GetText122());
 			int points;
-			if (fontPoints != null)
+			if (!string.IsNullOrWhiteSpace(fontPoints as string))
 			{
 				// The text is parsed with the invariant culture, so "10.5" reads the same under
 				// any regional setting. It is then rounded half-to-even: 10.5 becomes 10 and 11.5
@@ -4513,8 +4513,8 @@ namespace App
 			// An empty selection, or a script failure, leaves the clipboard untouched.
 			if (strHtml.Length > 0)
 			{
-				strHtml = WebUtility.HtmlDecode(strHtml);
 				strHtml = StripTags(strHtml);
+				strHtml = WebUtility.HtmlDecode(strHtml);
 
 				//Copy to clipboard
 				Clipboard.Clear();

@@ -84,16 +84,16 @@ namespace App
         /// </summary>
         public object GetDomValue(string id)
         {
-            HtmlElement element = GetElement(id);
-            return element == null ? null : element.GetAttribute("value");
+            dynamic dom = GetDom(id);
+            return dom == null ? null : (string)dom.value;
         }
 
         public void SetDomValue(string id, object value)
         {
-            HtmlElement element = GetElement(id);
-            if (element != null)
+            dynamic dom = GetDom(id);
+            if (dom != null)
             {
-                element.SetAttribute("value", Convert.ToString(value));
+                dom.value = Convert.ToString(value);
             }
         }
 

@@ -225,7 +225,7 @@ namespace App.Text
         public static string GetText216() { return "<div id=\"licenseApplyBox\">"; }
         public static string GetText217() { return "<button id=\"applyLicense\" type=\"button\">Apply</button>"; }
         public static string GetText218() { return "</div>"; }
-        public static string GetText219() { return "<div id=\"licenseMessage\" class=\"message\" style=\"display: none\"><div>The key was not accepted: <span id=\"licenseError\">"; }
+        public static string GetText219() { return "<div id=\"licenseMessage\" class=\"message\" style=\"display: none\"><div><span id=\"licenseError\">"; }
         public static string GetText220() { return "</span>"; }
         public static string GetText221() { return "<div class=\"hint\">"; }
         public static string GetText222() { return "Without a valid key, versions can't be compared."; }
@@ -421,10 +421,10 @@ namespace App.Text
         public static string GetText412() { return "<div id=\"projectsHint\" class=\"hint\">Pick a project on the left.</div>"; }
         public static string GetText413() { return "<div id=\"noProjects\" class=\"hint\" style=\"display: none\">There are no projects yet: add one below.</div>"; }
         public static string GetText414() { return "<div id=\"projectHint\" class=\"hint\">No project is picked.</div>"; }
-        public static string GetText415() { return "<div id=\"noVersions\" class=\"hint\" style=\"display: none\">The project has no versions yet: import one.</div>"; }
+        public static string GetText415() { return "<div id=\"noVersions\" class=\"hint\">The project has no versions yet: import one.</div>"; }
         public static string GetText416() { return "<div id=\"oneVersion\" class=\"hint\">Two versions are needed for a comparison.</div>"; }
         public static string GetText417() { return "<div id=\"versionHint\" class=\"hint\">Show the versions and pick one to remove it.</div>"; }
-        public static string GetText418() { return "<div id=\"removeMessage\" class=\"message\" style=\"display: none\"><div>The project was not removed: <span id=\"removeError\">"; }
+        public static string GetText418() { return "<div id=\"removeMessage\" class=\"panel\" style=\"display: none\"><div class=\"message\">The project was not removed: <span id=\"removeError\">"; }
         public static string GetText419() { return "<div class=\"row\">"; }
         public static string GetText420() { return "<button id=\"openRemove\" type=\"button\" class=\"warn\">Remove the project</button>"; }
         public static string GetText421() { return "<div id=\"addUnavailable\" class=\"hint\">Projects can't be added now.</div>"; }
@@ -436,7 +436,7 @@ namespace App.Text
         public static string GetText427() { return "<div id=\"addButtons\" class=\"row\">"; }
         public static string GetText428() { return "<button id=\"addApply\" type=\"button\">Add</button><button id=\"addClose\" type=\"button\">Close</button>"; }
         public static string GetText429() { return "</div>"; }
-        public static string GetText430() { return "<div id=\"addMessage\" class=\"message\" style=\"display: none\"><div>The project was not added: <span id=\"addError\">"; }
+        public static string GetText430() { return "<div id=\"addMessage\" class=\"panel\" style=\"display: none\"><div class=\"message\">The project was not added: <span id=\"addError\">"; }
         public static string GetText431() { return "<div class=\"row\">"; }
         public static string GetText432() { return "<button id=\"openAdd\" type=\"button\">Add a project</button>"; }
         public static string GetText433() { return "<div class=\"section\">"; }
@@ -448,23 +448,23 @@ namespace App.Text
         public static string GetText439() { return "<button id=\"renameApply\" type=\"button\">Rename</button><button id=\"renameClose\" type=\"button\">Close</button>"; }
         public static string GetText440() { return "</div>"; }
         public static string GetText441() { return "<div class=\"hint\">The versions stay with the old name.</div>"; }
-        public static string GetText442() { return "<div id=\"renameMessage\" class=\"message\" style=\"display: none\"><div>The project was not renamed: <span id=\"renameError\">"; }
+        public static string GetText442() { return "<div id=\"renameMessage\" class=\"panel\" style=\"display: none\"><div class=\"message\">The project was not renamed: <span id=\"renameError\">"; }
         public static string GetText443() { return "<div class=\"row\">"; }
         public static string GetText444() { return "<button id=\"openRename\" type=\"button\">Rename the project</button>"; }
         public static string GetText445() { return "<div class=\"section\"><h2>Versions</h2>"; }
-        public static string GetText446() { return "<div id=\"importMessage\" class=\"message\" style=\"display: none\"><div>The version was not imported: <span id=\"importError\">"; }
+        public static string GetText446() { return "<div id=\"importMessage\" class=\"panel\" style=\"display: none\"><div class=\"message\"><span id=\"importError\">"; }
         public static string GetText447() { return "<div id=\"importBox\" class=\"row\">"; }
         public static string GetText448() { return "<button id=\"importArchive\" type=\"button\">Import a version from an archive</button>"; }
         public static string GetText449() { return "<div class=\"section\">"; }
         public static string GetText450() { return "<div class=\"hint\">A new version can also be exported from the development environment.</div>"; }
-        public static string GetText451() { return "<div id=\"exportMessage\" class=\"message\" style=\"display: none\"><div>The version was not exported: <span id=\"exportError\">"; }
+        public static string GetText451() { return "<div id=\"exportMessage\" class=\"panel\" style=\"display: none\"><div class=\"message\"><span id=\"exportError\">"; }
         public static string GetText452() { return "<div id=\"exportBox\" class=\"row\">"; }
         public static string GetText453() { return "<button id=\"exportVersion\" type=\"button\">Export a new version</button>"; }
         public static string GetText454() { return "<div class=\"row\">"; }
         public static string GetText455() { return "<button id=\"toggleVersions\" type=\"button\">Show or hide the versions</button><span id=\"compareEntry\"><button id=\"enterCompare\" type=\"button\">Compare two versions</button></span>"; }
         public static string GetText456() { return "<div class=\"section\">"; }
         public static string GetText457() { return "<div class=\"hint\">The version picked on the left is removed with its files.</div>"; }
-        public static string GetText458() { return "<div id=\"removeVersionMessage\" class=\"message\" style=\"display: none\"><div>The version was not removed: <span id=\"removeVersionError\">"; }
+        public static string GetText458() { return "<div id=\"removeVersionMessage\" class=\"panel\" style=\"display: none\"><div class=\"message\">The version was not removed: <span id=\"removeVersionError\">"; }
         public static string GetText459() { return "<div id=\"removeVersionBox\" class=\"row\">"; }
         public static string GetText460() { return "<button id=\"removeVersion\" type=\"button\" class=\"warn\">Remove the picked version</button>"; }
         public static string GetText461() { return "<div id=\"removePanel\" class=\"panel\" style=\"display: none\">"; }
