@@ -30,6 +30,31 @@ namespace Tests
         }
 
         [Fact]
+        public void ExtractReadsTheSizesOfAnEntryWrittenWithADataDescriptor()
+        {
+            byte[] content = Encoding.UTF8.GetBytes(string.Join("\n", Enumerable.Range(0, 2000).Select(i => "line " + i)));
+            UnseekableStream zip = new UnseekableStream();
+            using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+            using (Stream entry = archive.CreateEntry("setup.exe").Open())
+            {
+                entry.Write(content, 0, content.Length);
+            }
+
+            File.WriteAllBytes(PathOf("package.zip"), zip.ToArray());
+            new ZipExtractor { SourcePath = PathOf("package.zip"), DestinationPath = PathOf("setup.exe") }.Extract();
+
+            Assert.Equal(content, File.ReadAllBytes(PathOf("setup.exe")));
+        }
+
+        private class UnseekableStream : MemoryStream
+        {
+            public override bool CanSeek
+            {
+                get { return false; }
+            }
+        }
+
+        [Fact]
         public void ExtractRefusesBlankPathsAndAFileThatIsNotAZip()
         {
             string text = PathOf("notes.txt");

@@ -99,6 +99,20 @@ namespace App
 			this.uncompressedSize = BitConverter.ToUInt32(this.header, 22);
 			this.dataOffset = 30 + this.fileNameLength + this.extraFieldLength;
 			this.fileName = Encoding.UTF8.GetString(this.header, 30, this.fileNameLength);
+			if ((BitConverter.ToUInt16(this.header, 6) & 8) != 0)
+			{
+				// The sizes follow the data here; the entry in the central directory holds them too.
+				byte[] file = File.ReadAllBytes(this.SourcePath);
+				int end = file.Length - 22;
+				while (BitConverter.ToUInt32(file, end) != 0x06054b50)
+				{
+					end--;
+				}
+
+				int entry = BitConverter.ToInt32(file, end + 16);
+				this.compressedSize = BitConverter.ToUInt32(file, entry + 20);
+				this.uncompressedSize = BitConverter.ToUInt32(file, entry + 24);
+			}
 		}
 
 		private void ReadCompressedData()
@@ -112,6 +126,14 @@ namespace App
 
 		private void Decompress()
 		{
+			if (BitConverter.ToUInt16(this.header, 8) == 0)
+			{
+				// Stored, not compressed.
+				this.uncompressedData = new byte[this.uncompressedSize];
+				Buffer.BlockCopy(this.compressedData, 0, this.uncompressedData, 0, this.uncompressedData.Length);
+				return;
+			}
+
 			MemoryStream memoryStream = new MemoryStream(this.compressedData);
 			DeflateStream deflateStream = new DeflateStream(memoryStream, CompressionMode.Decompress);
 			this.uncompressedData = new byte[this.uncompressedSize];
@@ -131,9 +153,10 @@ namespace App
 
 		private void WriteOutput()
 		{
-			FileStream fileStream = File.Create(this.DestinationPath);
-			fileStream.Write(this.uncompressedData, 0, this.uncompressedData.Length);
-			fileStream.Close();
+			using (FileStream fileStream = File.Create(this.DestinationPath))
+			{
+				fileStream.Write(this.uncompressedData, 0, this.uncompressedData.Length);
+			}
 		}
 
 		public void Extract()
