@@ -93,13 +93,28 @@ namespace Tests
             Assert.Empty(WorkFiles());
         }
 
+        /// <summary>
+        /// Runs the program's window loop until the work files are gone, and a little longer for
+        /// completions still on their way.
+        /// </summary>
+        private void WaitForWorkFiles()
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while ((WorkFiles().Length > 0 && watch.ElapsedMilliseconds < 20000) || watch.ElapsedMilliseconds < 300)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
         [Fact]
         public void OneRecordIsExportedFromBothVersionsAndShownInTheTool()
         {
             string tool = PathOf("tool.sh");
             // The program joins the paths of the work files with a backslash, which MONO_IOMAP
             // maps for the program but not for the tool.
-            File.WriteAllText(tool, "#!/bin/sh\ncp \"$(printf %s \"$1\" | tr '\\\\' /)\" \"" + PathOf("left.txt") + "\"\n"
+            File.WriteAllText(tool, "#!/bin/sh\necho run >> \"" + PathOf("runs.txt") + "\"\n"
+                + "cp \"$(printf %s \"$1\" | tr '\\\\' /)\" \"" + PathOf("left.txt") + "\"\n"
                 + "cp \"$(printf %s \"$2\" | tr '\\\\' /)\" \"" + PathOf("right.txt") + "\"\n");
             Process.Start("chmod", "+x \"" + tool + "\"").WaitForExit();
             Program.GetSettings().TextComparisonPath = tool;
@@ -115,15 +130,24 @@ namespace Tests
             };
 
             panel.StartComparison();
-            Stopwatch watch = Stopwatch.StartNew();
-            while ((WorkFiles().Length > 0 || !File.Exists(PathOf("right.txt"))) && watch.ElapsedMilliseconds < 20000)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
+            WaitForWorkFiles();
 
             Assert.Equal(new[] { "codeunit 90", "//begin Post Lines:", "  post(1);", "//end Post Lines:" }, File.ReadAllLines(PathOf("left.txt")));
             Assert.Equal(new[] { "codeunit 90", "//begin Post Lines:", "  post(2);", "  post(3);", "//end Post Lines:" }, File.ReadAllLines(PathOf("right.txt")));
+            Assert.Empty(WorkFiles());
+
+            // The same panel compares again once both records are written, and only once.
+            File.Delete(PathOf("right.txt"));
+            panel.StartComparison();
+            WaitForWorkFiles();
+            Assert.Equal(2, File.ReadAllLines(PathOf("runs.txt")).Length);
+            Assert.Equal(5, File.ReadAllLines(PathOf("right.txt")).Length);
+
+            // A version that can't be read starts no comparison and leaves no work files.
+            panel.RightFolder = "v9";
+            panel.StartComparison();
+            WaitForWorkFiles();
+            Assert.Equal(2, File.ReadAllLines(PathOf("runs.txt")).Length);
             Assert.Empty(WorkFiles());
         }
     }

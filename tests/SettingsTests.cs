@@ -67,6 +67,11 @@ namespace Tests
             File.WriteAllText(file, "<Settings><FontPoints>12</FontPo");
             loaded = Settings.Load();
             Assert.Equal(new object[] { 9, true, string.Empty }, new object[] { loaded.FontPoints, loaded.CheckUpdates, loaded.DataDirectory });
+
+            // A file from before these values were stored keeps their defaults.
+            File.WriteAllText(file, "<Settings><FontPoints>12</FontPoints></Settings>");
+            loaded = Settings.Load();
+            Assert.Equal(new object[] { 12, true, new Rectangle(0, 0, -1, -1) }, new object[] { loaded.FontPoints, loaded.CheckUpdates, loaded.WindowPosition });
         }
     }
 }

@@ -79,10 +79,14 @@ namespace App
 
         /// <summary>
         /// Stops any earlier workers first, so calling it again does not leave old threads running.
+        /// Commands submitted before the first call wait for the new workers.
         /// </summary>
         public void Start2()
         {
-            StopAndWait();
+            if (workers.Count > 0)
+            {
+                StopAndWait();
+            }
 
             for (int i = 0; i < WorkerCount; i++)
             {

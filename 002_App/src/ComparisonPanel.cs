@@ -25,6 +25,7 @@ namespace App
         /// the increment does not race there.
         /// </summary>
         private volatile int numThreadsFinished;
+        private volatile bool exportFailed;
 
         public FileRecord SelectedRecord
         {
@@ -80,11 +81,16 @@ namespace App
         private void workerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             numThreadsFinished++;
-            // Only the second completion starts the comparison; the counter is never reset, so a
-            // second StartComparison on the same instance compares after the first worker.
+            exportFailed |= e.Error != null;
+            // Only the second completion starts the comparison, and only when both exports
+            // succeeded; StartComparison resets both, so each call compares once.
             if (numThreadsFinished > 1)
             {
-                RunProcess(leftOutputFile, rightOutputFile);
+                if (!exportFailed)
+                {
+                    RunProcess(leftOutputFile, rightOutputFile);
+                }
+
                 DeleteFile(leftOutputFile);
                 DeleteFile(rightOutputFile);
             }
@@ -102,6 +108,8 @@ namespace App
         /// </summary>
         public void StartComparison()
         {
+            numThreadsFinished = 0;
+            exportFailed = false;
             DeleteOldFiles();
             leftOutputFile = CreateUniqueFile(LeftFolder);
             rightOutputFile = CreateUniqueFile(RightFolder);

@@ -59,14 +59,21 @@ namespace App
             BinaryReader binaryReader = new BinaryReader(fileStream);
             long num = 0L;
             long num2 = 0L;
-            num = binaryReader.ReadInt64();
-            num2 = binaryReader.ReadInt64();
-            byte[] array = new byte[num2];
-            fileStream.Seek(num, SeekOrigin.Begin);
-            // Length is cast to int, so the table must stay under 2 GB.
-            fileStream.Read(array, 0, (int)num2);
-            binaryReader.Close();
-            fileStream.Close();
+            byte[] array;
+            try
+            {
+                num = binaryReader.ReadInt64();
+                num2 = binaryReader.ReadInt64();
+                array = new byte[num2];
+                fileStream.Seek(num, SeekOrigin.Begin);
+                // Length is cast to int, so the table must stay under 2 GB.
+                fileStream.Read(array, 0, (int)num2);
+            }
+            finally
+            {
+                binaryReader.Close();
+                fileStream.Close();
+            }
             MemoryStream input = new MemoryStream(array);
             binaryReader = new BinaryReader(input);
             int num3 = (int)(num2 / 8);

@@ -948,6 +948,7 @@ namespace App
 
 			Program.GetSettings().License = item.License.Trim();
 			Bridge.Initialize();
+			Projects = Bridge.Release();
 			ResetProjects();
 			editingSettings = optionsBrowser.SelectItem(null, null);
 			RefreshTabs();
@@ -1123,7 +1124,12 @@ namespace App
 			// Theming is switched off while all rows are rebuilt and switched back on at the end,
 			// which repaints the table once.
 			DisableTheme(projectTable);
-			projectTable.Controls.Clear();
+			// Disposing a button also takes it out of the table.
+			while (projectTable.Controls.Count > 0)
+			{
+				projectTable.Controls[0].Dispose();
+			}
+
 			projectTable.ColumnStyles.Clear();
 			projectTable.RowStyles.Clear();
 			// Column 1 exists only while versions are shown. Version buttons go there, next to
@@ -2165,8 +2171,8 @@ namespace App
 			if (!File.Exists(tempFolder + StringTable.GetText375()))
 			{
 				DeleteFolder(tempFolder);
-				projectBrowser.SetPendingTarget(StringTable.GetText379(), StringTable.GetText386());
-				projectBrowser.SetPendingPage(StringTable.GetText380());
+				projectBrowser.SetPendingTarget(StringTable.GetText384(), StringTable.GetText386());
+				projectBrowser.SetPendingPage(StringTable.GetText385());
 				return;
 			}
 
@@ -2174,8 +2180,8 @@ namespace App
 			if (!HasWhereUsedFiles(tempFolder + StringTable.GetText36()))
 			{
 				DeleteFolder(tempFolder);
-				projectBrowser.SetPendingTarget(StringTable.GetText379(), StringTable.GetText382());
-				projectBrowser.SetPendingPage(StringTable.GetText380());
+				projectBrowser.SetPendingTarget(StringTable.GetText384(), StringTable.GetText382());
+				projectBrowser.SetPendingPage(StringTable.GetText385());
 				return;
 			}
 
@@ -2183,8 +2189,8 @@ namespace App
 			if (!string.IsNullOrWhiteSpace(error))
 			{
 				DeleteFolder(tempFolder);
-				projectBrowser.SetPendingTarget(StringTable.GetText379(), error);
-				projectBrowser.SetPendingPage(StringTable.GetText380());
+				projectBrowser.SetPendingTarget(StringTable.GetText384(), error);
+				projectBrowser.SetPendingPage(StringTable.GetText385());
 				return;
 			}
 
@@ -2984,7 +2990,7 @@ namespace App
 					key = detail.Key;
 					size = detail.Size;
 
-					if (size != 0)
+					if (currentGroup.Count > 0)
 					{
 						AddDetailNodes(currentNode, currentGroup);
 					}
@@ -3164,14 +3170,14 @@ namespace App
 					// Priority and Flags are absolute line numbers. The highlight needs a position
 					// relative to the record's StartLine. FindRecord returns null when no record
 					// covers the line.
-					lineLocation = item.Priority - record.StartLine;
+					lineLocation = record == null ? 0 : item.Priority - record.StartLine;
 				}
 
 				if (data is Detail)
 				{
 					var detail = data as Detail;
 					record = FindRecord(detail.Flags);
-					lineLocation = detail.Flags - record.StartLine;
+					lineLocation = record == null ? 0 : detail.Flags - record.StartLine;
 				}
 
 				//Open summary page with selected location on top
@@ -3206,8 +3212,8 @@ namespace App
 		/// </summary>
 		private string GetToolPath(string name)
 		{
-			// Tools are looked up beside the executable. When one is missing the form is closed,
-			// but the path is still returned to the caller.
+			// Tools are looked up beside the executable. When one is missing the form is closed
+			// and the program ends, so the caller starts nothing.
 			var path = new FileInfo(Application.ExecutablePath).Directory.FullName;
 			path = Path.Combine(path, name);
 
@@ -3215,6 +3221,7 @@ namespace App
 			{
 				MessageBox.Show(string.Format(StringTable.GetText523(), path), StringTable.GetText524());
 				Close();
+				Environment.Exit(0);
 			}
 
 			return path;

@@ -23,11 +23,10 @@ namespace App
         private static extern IntPtr LoadLibrary([MarshalAs(UnmanagedType.LPWStr)] string lpFileName);
 
         /// <summary>
-        /// Export names are plain ANSI strings; binding this parameter as wide characters would
-        /// make lookups fail.
+        /// Export names are plain ANSI strings, so this parameter is bound as one.
         /// </summary>
         [DllImport("kernel32.dll", CharSet = CharSet.Ansi, ExactSpelling = true)]
-        private static extern IntPtr GetProcAddress(IntPtr hModule, [MarshalAs(UnmanagedType.LPWStr)] string procName);
+        private static extern IntPtr GetProcAddress(IntPtr hModule, [MarshalAs(UnmanagedType.LPStr)] string procName);
 
         [DllImport("kernel32.dll")]
         private static extern bool FreeLibrary(IntPtr hModule);
@@ -127,18 +126,26 @@ namespace App
         }
 
         /// <summary>
-        /// Loads only once; the native initialize call must return exactly 1 or this throws while
-        /// the library stays loaded.
+        /// Loads only once; the native initialize call must return exactly 1 or this throws. A
+        /// failed binding or initialize frees the library again, so the next call starts anew.
         /// </summary>
         public void EnsureLoaded()
         {
             if (moduleHandle == IntPtr.Zero)
             {
                 loadModule();
-                initSchnittstelle();
-                if (initializeFunction() != 1)
+                try
                 {
-                    throw new Exception(StringTable.GetText628());
+                    initSchnittstelle();
+                    if (initializeFunction() != 1)
+                    {
+                        throw new Exception(StringTable.GetText628());
+                    }
+                }
+                catch
+                {
+                    Release();
+                    throw;
                 }
             }
         }

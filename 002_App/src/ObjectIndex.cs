@@ -45,12 +45,20 @@ namespace App
             Offsets = new List<long>();
             FileStream fileStream = File.Open(BasePath + StringTable.GetText512(), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             BinaryReader binaryReader = new BinaryReader(fileStream);
-            int num = binaryReader.ReadInt32();
-            // A count of 1000 reads 8000 bytes; a very large count overflows num * 8.
-            byte[] array = new byte[num * 8];
-            fileStream.Read(array, 0, num * 8);
-            binaryReader.Close();
-            fileStream.Close();
+            int num;
+            byte[] array;
+            try
+            {
+                num = binaryReader.ReadInt32();
+                // A count of 1000 reads 8000 bytes; a very large count overflows num * 8.
+                array = new byte[num * 8];
+                fileStream.Read(array, 0, num * 8);
+            }
+            finally
+            {
+                binaryReader.Close();
+                fileStream.Close();
+            }
             MemoryStream input = new MemoryStream(array);
             binaryReader = new BinaryReader(input);
             for (int i = 0; i < num; i++)

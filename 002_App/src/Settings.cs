@@ -59,6 +59,17 @@ namespace App
         public bool DisableFinsqlDetection;
 
         /// <summary>
+        /// The data contract reader skips field initializers. These two defaults can't be told
+        /// from stored values afterwards, so they are set before a file is read.
+        /// </summary>
+        [OnDeserializing]
+        private void SetDefaults(StreamingContext context)
+        {
+            CheckUpdates = true;
+            WindowPosition = new Rectangle(0, 0, -1, -1);
+        }
+
+        /// <summary>
         /// A missing file gives plain defaults; a file that fails to parse falls back to defaults
         /// too, then the checks below repair single bad values.
         /// </summary>
@@ -80,14 +91,14 @@ namespace App
                 {
                     // Opened with wide sharing so a second running instance can still read and
                     // write the file.
-                    FileStream fileStream = File.Open(text, FileMode.Open, FileAccess.ReadWrite, FileShare.Read | FileShare.Write | FileShare.Delete);
+                    using (FileStream fileStream = File.Open(text, FileMode.Open, FileAccess.ReadWrite, FileShare.Read | FileShare.Write | FileShare.Delete))
                     using (XmlReader xmlReader = XmlReader.Create(fileStream, config))
                     {
-                        // The data contract reader skips field initializers, so members absent
-                        // from the file come back as zero or null, which the checks below repair.
+                        // The data contract reader skips field initializers, so other members
+                        // absent from the file come back as zero or null, which the checks below
+                        // repair.
                         settings = (Settings)new DataContractSerializer(typeof(Settings)).ReadObject(xmlReader);
                     }
-                    fileStream.Close();
                 }
                 catch { }
 
@@ -148,16 +159,16 @@ namespace App
             {
                 // FileMode.Create truncates first, so a failure mid-write leaves a damaged file
                 // that Load then ignores.
-                FileStream fileStream = File.Open(configurationPath(), FileMode.Create, FileAccess.ReadWrite, FileShare.Read | FileShare.Write | FileShare.Delete);
-                var xmlWriter = new XmlTextWriter(fileStream, null)
+                using (FileStream fileStream = File.Open(configurationPath(), FileMode.Create, FileAccess.ReadWrite, FileShare.Read | FileShare.Write | FileShare.Delete))
+                using (var xmlWriter = new XmlTextWriter(fileStream, null)
                 {
                     Formatting = Formatting.None
-                };
-                var serializer = new DataContractSerializer(typeof(Settings));
-                serializer.WriteObject(xmlWriter, this);
-                xmlWriter.Flush();
-                xmlWriter.Close();
-                fileStream.Close();
+                })
+                {
+                    var serializer = new DataContractSerializer(typeof(Settings));
+                    serializer.WriteObject(xmlWriter, this);
+                    xmlWriter.Flush();
+                }
             }
             catch { }
         }

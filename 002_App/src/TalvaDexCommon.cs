@@ -174,7 +174,7 @@ namespace App
                 }
             } while (string.IsNullOrWhiteSpace(_TempFilename) && _Counter <= 50);
 
-            if (_Counter > 50)
+            if (string.IsNullOrWhiteSpace(_TempFilename))
             {
                 throw new Exception(StringTable.GetText19());
             }

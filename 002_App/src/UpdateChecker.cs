@@ -36,24 +36,26 @@ namespace App
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
                 request.UserAgent = StringTable.GetText509();
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                if (response.StatusCode == HttpStatusCode.OK)
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                 {
-                    Stream receiveStream = response.GetResponseStream();
-                    StreamReader readStream = null;
-                    // Without a declared charset the reader falls back to its UTF-8 default.
-                    if (response.CharacterSet == null)
+                    if (response.StatusCode == HttpStatusCode.OK)
                     {
-                        readStream = new StreamReader(receiveStream);
+                        Stream receiveStream = response.GetResponseStream();
+                        StreamReader readStream = null;
+                        // Without a declared charset the reader falls back to its UTF-8 default.
+                        if (response.CharacterSet == null)
+                        {
+                            readStream = new StreamReader(receiveStream);
+                        }
+                        else
+                        {
+                            readStream = new StreamReader(receiveStream, Encoding.GetEncoding(response.CharacterSet));
+                        }
+                        returnValue = readStream.ReadToEnd();
+                        response.Close();
+                        readStream.Close();
+                        receiveStream.Close();
                     }
-                    else
-                    {
-                        readStream = new StreamReader(receiveStream, Encoding.GetEncoding(response.CharacterSet));
-                    }
-                    returnValue = readStream.ReadToEnd();
-                    response.Close();
-                    readStream.Close();
-                    receiveStream.Close();
                 }
             }
             catch { }

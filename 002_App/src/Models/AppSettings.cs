@@ -44,19 +44,26 @@ namespace Models
 
             _Parser.Start2();
 
-            foreach (DiffBlock _DataBlock in Blocks)
+            try
             {
-                if (CancelRequested)
+                foreach (DiffBlock _DataBlock in Blocks)
                 {
-                    throw new ComparisonCancelledException();
+                    if (CancelRequested)
+                    {
+                        throw new ComparisonCancelledException();
+                    }
+
+                    _DataBlock.LeftPatterns = leftPatterns;
+                    _DataBlock.RightPatterns = rightPatterns;
+
+                    _Parser.Submit(_DataBlock);
                 }
-
-                _DataBlock.LeftPatterns = leftPatterns;
-                _DataBlock.RightPatterns = rightPatterns;
-
-                _Parser.Submit(_DataBlock);
             }
-            _Parser.StopAndWait();
+            finally
+            {
+                // A cancel stops the workers too.
+                _Parser.StopAndWait();
+            }
 
             Blocks.RemoveAll(_DataBlock => !_DataBlock.Changed);
         }
