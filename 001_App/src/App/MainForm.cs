@@ -57,7 +57,7 @@ namespace App
 			this.InitializeComponent();
 		}
 
-		private void Form1_Shown(object sender, EventArgs e)
+		private void MainForm_Shown(object sender, EventArgs e)
 		{
 			if (!this.CheckArgument())
 			{
@@ -85,10 +85,10 @@ namespace App
 			File.Move(this.GetApplicationPath() + Strings.PendingFileName(), this.GetApplicationPath() + Strings.BackupFileName());
 			this.label9.Text = Strings.StatusChecking();
 			Application.DoEvents();
-			int num = this.ExecuteProcess(this.bridavanPath + Strings.InstallerFileName());
-			if (num != 0)
+			int exitCode = this.ExecuteProcess(this.bridavanPath + Strings.InstallerFileName());
+			if (exitCode != 0)
 			{
-				this.label11.Text = string.Format(Strings.ExitCodeMessageFormat(), num);
+				this.label11.Text = string.Format(Strings.ExitCodeMessageFormat(), exitCode);
 				this.label11.ForeColor = Color.Red;
 				this.Cleanup();
 				return;
@@ -115,9 +115,8 @@ namespace App
 		private bool Download(string sourceURL, string fileName)
 		{
 			bool result = true;
-			int num = 0;
-			Stream stream = null;
-			Stream stream2 = null;
+			Stream responseStream = null;
+			Stream fileStream = null;
 			WebResponse webResponse = null;
 
 			try
@@ -128,17 +127,16 @@ namespace App
 					webResponse = webRequest.GetResponse();
 					if (webResponse != null)
 					{
-						stream = webResponse.GetResponseStream();
-						stream2 = File.Create(fileName);
-						byte[] array = new byte[1024];
-						int num2;
+						responseStream = webResponse.GetResponseStream();
+						fileStream = File.Create(fileName);
+						byte[] buffer = new byte[1024];
+						int read;
 						do
 						{
-							num2 = stream.Read(array, 0, array.Length);
-							stream2.Write(array, 0, num2);
-							num += num2;
+							read = responseStream.Read(buffer, 0, buffer.Length);
+							fileStream.Write(buffer, 0, read);
 						}
-						while (num2 > 0);
+						while (read > 0);
 					}
 				}
 			}
@@ -153,14 +151,14 @@ namespace App
 					webResponse.Close();
 				}
 
-				if (stream != null)
+				if (responseStream != null)
 				{
-					stream.Close();
+					responseStream.Close();
 				}
 
-				if (stream2 != null)
+				if (fileStream != null)
 				{
-					stream2.Close();
+					fileStream.Close();
 				}
 			}
 
@@ -214,7 +212,7 @@ namespace App
 			}
 		}
 
-		private void Form1_FormClosed(object sender, FormClosedEventArgs e)
+		private void MainForm_FormClosed(object sender, FormClosedEventArgs e)
 		{
 			this.Cleanup();
 			if (this.button1.Text == Strings.StatusDone())
@@ -470,8 +468,8 @@ namespace App
 			this.MinimumSize = new Size(341, 330);
 			this.Name = Strings.FormName();
 			this.Text = Strings.FormTitle();
-			this.FormClosed += new FormClosedEventHandler(this.Form1_FormClosed);
-			this.Shown += new EventHandler(this.Form1_Shown);
+			this.FormClosed += new FormClosedEventHandler(this.MainForm_FormClosed);
+			this.Shown += new EventHandler(this.MainForm_Shown);
 			this.groupBox1.ResumeLayout(false);
 			this.groupBox1.PerformLayout();
 			this.ResumeLayout(false);

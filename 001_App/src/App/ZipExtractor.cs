@@ -64,10 +64,10 @@ namespace App
 		private void ReadHeader()
 		{
 			FileStream fileStream = File.OpenRead(this.SourcePath);
-			long num = fileStream.Length;
-			long num2 = 300L;
-			long num3 = (num >= num2) ? num2 : num;
-			this.header = new byte[num3];
+			long length = fileStream.Length;
+			long maxLength = 300L;
+			long headerLength = (length >= maxLength) ? maxLength : length;
+			this.header = new byte[headerLength];
 			fileStream.Read(this.header, 0, this.header.Length);
 			fileStream.Close();
 		}
@@ -79,16 +79,16 @@ namespace App
 				return false;
 			}
 
-			bool flag = true;
+			bool valid = true;
 			for (int i = 0; i < 4; i++)
 			{
 				if (this.header[i] != this.signature[3 - i])
 				{
-					flag = false;
+					valid = false;
 				}
 			}
 
-			return flag;
+			return valid;
 		}
 
 		private void ParseHeader()
@@ -137,16 +137,16 @@ namespace App
 			MemoryStream memoryStream = new MemoryStream(this.compressedData);
 			DeflateStream deflateStream = new DeflateStream(memoryStream, CompressionMode.Decompress);
 			this.uncompressedData = new byte[this.uncompressedSize];
-			int num = 0;
-			int num2 = 0;
-			byte[] array = new byte[250000];
+			int offset = 0;
+			int read = 0;
+			byte[] buffer = new byte[250000];
 			do
 			{
-				num2 = deflateStream.Read(array, 0, array.Length);
-				Buffer.BlockCopy(array, 0, this.uncompressedData, num, num2);
-				num += num2;
+				read = deflateStream.Read(buffer, 0, buffer.Length);
+				Buffer.BlockCopy(buffer, 0, this.uncompressedData, offset, read);
+				offset += read;
 			}
-			while (num2 > 0);
+			while (read > 0);
 			deflateStream.Close();
 			memoryStream.Close();
 		}

@@ -2,25 +2,25 @@ namespace App
 {
 	[System.Diagnostics.DebuggerNonUserCode]
 	[System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
-	internal class Resources2
+	internal class Resources
 	{
 		private static System.Resources.ResourceManager resourceMan;
 
 		private static System.Globalization.CultureInfo resourceCulture;
 
-		internal Resources2() {}
+		internal Resources() {}
 
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
 		internal static System.Resources.ResourceManager ResourceManager
 		{
 			get
 			{
-				if (object.ReferenceEquals(Resources2.resourceMan, null))
+				if (object.ReferenceEquals(Resources.resourceMan, null))
 				{
-					Resources2.resourceMan = new System.Resources.ResourceManager("App.Resources2", typeof(Resources2).Assembly);
+					Resources.resourceMan = new System.Resources.ResourceManager("App.Resources", typeof(Resources).Assembly);
 				}
 
-				return Resources2.resourceMan;
+				return Resources.resourceMan;
 			}
 		}
 
@@ -29,11 +29,11 @@ namespace App
 		{
 			get
 			{
-				return Resources2.resourceCulture;
+				return Resources.resourceCulture;
 			}
 			set
 			{
-				Resources2.resourceCulture = value;
+				Resources.resourceCulture = value;
 			}
 		}
 	}
