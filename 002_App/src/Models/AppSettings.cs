@@ -39,10 +39,10 @@ namespace Models
         {
             BuildPatterns();
 
-            var _Parser = new WorkerPool();
+            var _Pool = new WorkerPool();
 
 
-            _Parser.Start2();
+            _Pool.Start();
 
             try
             {
@@ -56,13 +56,13 @@ namespace Models
                     _DataBlock.LeftPatterns = leftPatterns;
                     _DataBlock.RightPatterns = rightPatterns;
 
-                    _Parser.Submit(_DataBlock);
+                    _Pool.Submit(_DataBlock);
                 }
             }
             finally
             {
                 // A cancel stops the workers too.
-                _Parser.StopAndWait();
+                _Pool.StopAndWait();
             }
 
             Blocks.RemoveAll(_DataBlock => !_DataBlock.Changed);

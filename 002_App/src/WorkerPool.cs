@@ -39,14 +39,14 @@ namespace App
         /// </summary>
         public void RunLoop()
         {
-            ICommand _Parser;
+            ICommand _Command;
             bool _Loop = true;
 
             do
             {
-                if (GetPendingItems().TryPop(out _Parser))
+                if (GetPendingItems().TryPop(out _Command))
                 {
-                    _Parser.Run();
+                    _Command.Run();
                 }
                 else
                 {
@@ -69,7 +69,7 @@ namespace App
         private List<StackWorker> workers = new List<StackWorker>();
 
         /// <summary>
-        /// Must be set before Start2. With 0 workers, StopAndWait clears submitted items without
+        /// Must be set before Start. With 0 workers, StopAndWait clears submitted items without
         /// running them.
         /// </summary>
         public int WorkerCount = Environment.ProcessorCount;
@@ -81,7 +81,7 @@ namespace App
         /// Stops any earlier workers first, so calling it again does not leave old threads running.
         /// Commands submitted before the first call wait for the new workers.
         /// </summary>
-        public void Start2()
+        public void Start()
         {
             if (workers.Count > 0)
             {
@@ -90,13 +90,13 @@ namespace App
 
             for (int i = 0; i < WorkerCount; i++)
             {
-                StackWorker _Parser = new StackWorker();
+                StackWorker _Worker = new StackWorker();
 
-                _Parser.SetPendingItems(items);
-                _Parser.SetThread(new Thread(_Parser.RunLoop));
-                _Parser.GetThread().Start();
+                _Worker.SetPendingItems(items);
+                _Worker.SetThread(new Thread(_Worker.RunLoop));
+                _Worker.GetThread().Start();
 
-                workers.Add(_Parser);
+                workers.Add(_Worker);
             }
         }
 
@@ -108,14 +108,14 @@ namespace App
         public void StopAndWait()
         {
             // Every flag is set before any join, so the workers wind down in parallel.
-            foreach (var _Parser in workers)
+            foreach (var _Worker in workers)
             {
-                _Parser.StopRequested = true;
+                _Worker.StopRequested = true;
             }
 
-            foreach (var _Parser in workers)
+            foreach (var _Worker in workers)
             {
-                _Parser.GetThread().Join();
+                _Worker.GetThread().Join();
             }
 
             workers.Clear();
