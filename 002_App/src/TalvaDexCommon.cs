@@ -296,29 +296,29 @@ namespace App
 
         /// <summary>
         /// Records are split on GetText675, with empty records dropped. Fields are split on
-        /// GetText676 in this order: name, number, label, left start, left length, right start,
-        /// right length. Fewer fields or non-numeric values throw.
+        /// GetText676 in this order: name, number, label, left start, left end, right start,
+        /// right end. Fewer fields or non-numeric values throw.
         /// </summary>
         private void ParseBlocks()
         {
             Blocks = new List<DiffBlock>();
 
-            string[] _Separator = new string[] { StringTable.GetText675() };
-            string[] _SubSeparator = new string[] { StringTable.GetText676() };
-            string[] _Files = GetSourceText().Split(_Separator, StringSplitOptions.RemoveEmptyEntries);
+            string[] _BlockSeparator = new string[] { StringTable.GetText675() };
+            string[] _FieldSeparator = new string[] { StringTable.GetText676() };
+            string[] _BlockTexts = GetSourceText().Split(_BlockSeparator, StringSplitOptions.RemoveEmptyEntries);
 
-            foreach (string _File in _Files)
+            foreach (string _BlockText in _BlockTexts)
             {
 
-                string[] _SubFiles = _File.Split(_SubSeparator, StringSplitOptions.None);
+                string[] _Fields = _BlockText.Split(_FieldSeparator, StringSplitOptions.None);
                 DiffBlock _DataBlock = this.CreateBlock();
-                _DataBlock.Name = _SubFiles[0];
-                _DataBlock.Number = int.Parse(_SubFiles[1]);
-                _DataBlock.Label = _SubFiles[2];
-                _DataBlock.LeftStart = int.Parse(_SubFiles[3]);
-                _DataBlock.LeftLength = int.Parse(_SubFiles[4]);
-                _DataBlock.RightStart = int.Parse(_SubFiles[5]);
-                _DataBlock.RightLength = int.Parse(_SubFiles[6]);
+                _DataBlock.Name = _Fields[0];
+                _DataBlock.Number = int.Parse(_Fields[1]);
+                _DataBlock.Label = _Fields[2];
+                _DataBlock.LeftStart = int.Parse(_Fields[3]);
+                _DataBlock.LeftEnd = int.Parse(_Fields[4]);
+                _DataBlock.RightStart = int.Parse(_Fields[5]);
+                _DataBlock.RightEnd = int.Parse(_Fields[6]);
                 // Only the subclass diff step sets this.
                 _DataBlock.Changed = false;
                 Blocks.Add(_DataBlock);
@@ -327,10 +327,10 @@ namespace App
 
         private void LoadLines(string source, bool isLeft)
         {
-            ObjectIndex _Encoder = new ObjectIndex();
-            _Encoder.BasePath = GetOutputPrefix() + source + StringTable.GetText36();
+            ObjectIndex _Index = new ObjectIndex();
+            _Index.BasePath = GetOutputPrefix() + source + StringTable.GetText36();
             // Offsets must be loaded before any ReadLines call.
-            _Encoder.LoadOffsets();
+            _Index.LoadOffsets();
 
             foreach (DiffBlock _DataBlock in Blocks)
             {
@@ -341,11 +341,11 @@ namespace App
 
                 if (isLeft)
                 {
-                    _DataBlock.LeftLines = _Encoder.ReadLines(_DataBlock.LeftStart, _DataBlock.LeftLength);
+                    _DataBlock.LeftLines = _Index.ReadLines(_DataBlock.LeftStart, _DataBlock.LeftEnd);
                 }
                 else
                 {
-                    _DataBlock.RightLines = _Encoder.ReadLines(_DataBlock.RightStart, _DataBlock.RightLength);
+                    _DataBlock.RightLines = _Index.ReadLines(_DataBlock.RightStart, _DataBlock.RightEnd);
                 }
             }
         }
@@ -358,7 +358,7 @@ namespace App
         /// </summary>
         private void WriteFile(string path, bool isLeft)
         {
-            List<string> _List = new List<string>();
+            List<string> _Lines = new List<string>();
 
             foreach (DiffBlock _DataBlock in Blocks)
             {
@@ -367,8 +367,8 @@ namespace App
                     throw new ComparisonCancelledException();
                 }
 
-                this.AppendBlockLines(_List, _DataBlock);
-                _List.AddRange(isLeft ? _DataBlock.LeftLines : _DataBlock.RightLines);
+                this.AppendBlockLines(_Lines, _DataBlock);
+                _Lines.AddRange(isLeft ? _DataBlock.LeftLines : _DataBlock.RightLines);
 
                 int l1 = _DataBlock.LeftLines.Length;
                 int l2 = _DataBlock.RightLines.Length;
@@ -387,11 +387,11 @@ namespace App
                 // line.
                 for (int i = 0; i <= _Difference; i++)
                 {
-                    _List.Add(string.Empty);
+                    _Lines.Add(string.Empty);
                 }
             }
 
-            File.WriteAllLines(path, _List);
+            File.WriteAllLines(path, _Lines);
         }
 
         /// <summary>
@@ -437,14 +437,14 @@ namespace App
         public int Number;
         public string Label;
         public int LeftStart;
-        public int LeftLength;
+        public int LeftEnd;
         public int RightStart;
-        public int RightLength;
+        public int RightEnd;
         public string[] LeftLines;
         public string[] RightLines;
         public bool Changed;
-        public List<string> LeftPatterns;
-        public List<string> RightPatterns;
+        public List<string> StartPatterns;
+        public List<string> EndPatterns;
 
         public virtual void Run()
         {

@@ -8,8 +8,8 @@ namespace Models
 {
     public class AppSettings : DiffJob
     {
-        private List<string> leftPatterns;
-        private List<string> rightPatterns;
+        private List<string> startPatterns;
+        private List<string> endPatterns;
 
         protected override DiffBlock CreateBlock()
         {
@@ -17,18 +17,18 @@ namespace Models
         }
 
         /// <summary>
-        /// Settings C and c are split on '*' and lowercased. C holds the opening patterns and c the
-        /// closing ones.
+        /// CodeCommentStart and CodeCommentEnd are split on '*' and lowercased: the opening patterns
+        /// and the closing ones.
         /// </summary>
         private void BuildPatterns()
         {
-            string[] _StartSigns1 = global::App.Program.GetSettings().CodeCommentStart.Split(new char[] { '*' });
-            string[] _StartSigns2 = global::App.Program.GetSettings().CodeCommentEnd.Split(new char[] { '*' });
-            IEnumerable<string> _Signs1 = _StartSigns1.Select(_StartSign => _StartSign.ToLower());
-            IEnumerable<string> _Signs2 = _StartSigns2.Select(_StartSign => _StartSign.ToLower());
+            string[] _StartSigns = global::App.Program.GetSettings().CodeCommentStart.Split(new char[] { '*' });
+            string[] _EndSigns = global::App.Program.GetSettings().CodeCommentEnd.Split(new char[] { '*' });
+            IEnumerable<string> _LowerStartSigns = _StartSigns.Select(_StartSign => _StartSign.ToLower());
+            IEnumerable<string> _LowerEndSigns = _EndSigns.Select(_EndSign => _EndSign.ToLower());
 
-            leftPatterns = _Signs1.ToList();
-            rightPatterns = _Signs2.ToList();
+            startPatterns = _LowerStartSigns.ToList();
+            endPatterns = _LowerEndSigns.ToList();
         }
 
         /// <summary>
@@ -53,8 +53,8 @@ namespace Models
                         throw new ComparisonCancelledException();
                     }
 
-                    _DataBlock.LeftPatterns = leftPatterns;
-                    _DataBlock.RightPatterns = rightPatterns;
+                    _DataBlock.StartPatterns = startPatterns;
+                    _DataBlock.EndPatterns = endPatterns;
 
                     _Pool.Submit(_DataBlock);
                 }
@@ -81,7 +81,7 @@ namespace Models
 
         protected override void AppendBlockLines(List<string> lines, DiffBlock block)
         {
-            Dictionary<string, string> _Result = ((PatternDiffBlock)block).Messages;
+            Dictionary<string, string> _Messages = ((PatternDiffBlock)block).Messages;
 
             List<string> _Parts = new List<string>();
 
@@ -90,12 +90,12 @@ namespace Models
             _Parts.Add(_HeaderDescription);
             _Parts.Add(string.Empty);
             _Parts.Add(StringTable.GetText685());
-            _Parts.AddRange(_Result.Values);
+            _Parts.AddRange(_Messages.Values);
             _Parts.Add(string.Empty);
 
             // The frame is 8 characters wider than the longest part. Example: longest part 30
             // gives a bar of 38.
-            int _Length = _Parts.Max(_Bla => _Bla.Length);
+            int _Length = _Parts.Max(_Part => _Part.Length);
             string _Top = new string('=', _Length + 8);
 
             lines.Add(_Top);

@@ -108,19 +108,19 @@ namespace Models
         /// </summary>
         private MatchEntry TakeLastMatch(LinkedList<MatchEntry> entries, string key)
         {
-            MatchEntry _Key = new MatchEntry();
-            _Key.Key = key;
+            MatchEntry _Entry = new MatchEntry();
+            _Entry.Key = key;
 
-            LinkedListNode<MatchEntry> _Node = entries.FindLast(_Key);
+            LinkedListNode<MatchEntry> _Node = entries.FindLast(_Entry);
             if (_Node == null)
             {
                 return null;
             }
 
-            _Key = _Node.Value;
+            _Entry = _Node.Value;
             entries.Remove(_Node);
 
-            return _Key;
+            return _Entry;
         }
 
         /// <summary>
@@ -128,27 +128,27 @@ namespace Models
         /// </summary>
         private void FillDetails(LinkedList<MatchEntry> entries, string[] lines)
         {
-            foreach (MatchEntry _Key in entries)
+            foreach (MatchEntry _Entry in entries)
             {
-                for (int i = _Key.StartLine + 1; i < _Key.EndLine; i++)
+                for (int i = _Entry.StartLine + 1; i < _Entry.EndLine; i++)
                 {
-                    _Key.Details.Add(lines[i].Trim());
+                    _Entry.Details.Add(lines[i].Trim());
                 }
             }
         }
 
         /// <summary>
-        /// Returns the sections opened by a left-pattern line and closed by a right-pattern line
+        /// Returns the sections opened by a start-pattern line and closed by an end-pattern line
         /// with the same key, ordered by closing line. Sections that are opened but never closed
         /// are dropped.
         /// </summary>
         private LinkedList<MatchEntry> FindEntries(string[] lines)
         {
-            LinkedList<MatchEntry> _LinkedList = new LinkedList<MatchEntry>();
-            LinkedList<MatchEntry> _OtherLinkedList = new LinkedList<MatchEntry>();
+            LinkedList<MatchEntry> _ClosedEntries = new LinkedList<MatchEntry>();
+            LinkedList<MatchEntry> _OpenEntries = new LinkedList<MatchEntry>();
 
-            string _StartSign1 = LeftPatterns.First();
-            string _StartSign2 = RightPatterns.First();
+            string _FirstStartPattern = StartPatterns.First();
+            string _FirstEndPattern = EndPatterns.First();
 
             int _Counter = 0;
 
@@ -157,35 +157,35 @@ namespace Models
                 // Lowercased to match the patterns lowered in BuildPatterns, so matching ignores
                 // case.
                 string _LowerLine = _Line.ToLower();
-                string _Tmp1;
-                string _Tmp2;
+                string _Key;
+                string _Text;
 
                 // Checking the first pattern is a quick filter before the full match.
-                if (_LowerLine.IndexOf(_StartSign1) >= 0)
+                if (_LowerLine.IndexOf(_FirstStartPattern) >= 0)
                 {
-                    if (MatchPatterns(_LowerLine, LeftPatterns, out _Tmp1, out _Tmp2))
+                    if (MatchPatterns(_LowerLine, StartPatterns, out _Key, out _Text))
                     {
-                        MatchEntry _Key = new MatchEntry();
-                        _Key.Key = _Tmp1;
-                        _Key.Text = _Tmp2;
-                        _Key.StartLine = _Counter;
+                        MatchEntry _Entry = new MatchEntry();
+                        _Entry.Key = _Key;
+                        _Entry.Text = _Text;
+                        _Entry.StartLine = _Counter;
 
-                        _OtherLinkedList.AddLast(_Key);
+                        _OpenEntries.AddLast(_Entry);
                     }
                 }
 
                 // Opening is checked first, so a line that matches both with the same key closes
                 // itself, with no details.
-                if (_LowerLine.IndexOf(_StartSign2) >= 0)
+                if (_LowerLine.IndexOf(_FirstEndPattern) >= 0)
                 {
-                    if (MatchPatterns(_LowerLine, RightPatterns, out _Tmp1, out _Tmp2))
+                    if (MatchPatterns(_LowerLine, EndPatterns, out _Key, out _Text))
                     {
-                        MatchEntry _Node = TakeLastMatch(_OtherLinkedList, _Tmp1);
-                        if (_Node != null)
+                        MatchEntry _Opening = TakeLastMatch(_OpenEntries, _Key);
+                        if (_Opening != null)
                         {
-                            _Node.EndLine = _Counter;
+                            _Opening.EndLine = _Counter;
 
-                            _LinkedList.AddLast(_Node);
+                            _ClosedEntries.AddLast(_Opening);
                         }
                     }
                 }
@@ -193,9 +193,9 @@ namespace Models
                 _Counter++;
             }
 
-            FillDetails(_LinkedList, lines);
+            FillDetails(_ClosedEntries, lines);
 
-            return _LinkedList;
+            return _ClosedEntries;
         }
 
         /// <summary>
@@ -204,27 +204,27 @@ namespace Models
         /// </summary>
         private void CompareEntries()
         {
-            foreach (MatchEntry _Key in LeftEntries)
+            foreach (MatchEntry _Entry in LeftEntries)
             {
-                LinkedListNode<MatchEntry> _Node = RightEntries.Find(_Key);
+                LinkedListNode<MatchEntry> _Node = RightEntries.Find(_Entry);
                 if (_Node == null)
                 {
-                    string _Value = string.Format(StringTable.GetText682(), _Key.Text);
-                    if (!Messages.ContainsKey(_Key.Key))
+                    string _Value = string.Format(StringTable.GetText682(), _Entry.Text);
+                    if (!Messages.ContainsKey(_Entry.Key))
                     {
-                        Messages.Add(_Key.Key, _Value);
+                        Messages.Add(_Entry.Key, _Value);
                     }
                     Changed = true;
                 }
                 else
                 {
-                    MatchEntry _Tmp = _Node.Value;
-                    if (_Key.HasDifferentDetails(_Tmp))
+                    MatchEntry _Other = _Node.Value;
+                    if (_Entry.HasDifferentDetails(_Other))
                     {
-                        string _Value = string.Format(StringTable.GetText683(), _Key.Text);
-                        if (!Messages.ContainsKey(_Key.Key))
+                        string _Value = string.Format(StringTable.GetText683(), _Entry.Text);
+                        if (!Messages.ContainsKey(_Entry.Key))
                         {
-                            Messages.Add(_Key.Key, _Value);
+                            Messages.Add(_Entry.Key, _Value);
                         }
                         Changed = true;
                     }
