@@ -26,15 +26,15 @@ namespace Tests
         }
 
         [Fact]
-        public void InitializeListsTheProjectsWithTheirVersions()
+        public void ReadProjectsListsTheProjectsWithTheirVersions()
         {
             Directory.CreateDirectory(PathOf("Beta/20260102-100000"));
             Directory.CreateDirectory(PathOf("Alpha/20260301-100000"));
             Directory.CreateDirectory(PathOf("Alpha/20260101-100000"));
             File.WriteAllText(PathOf("compare-X-20260101-100000.txt"), string.Empty);
 
-            bridge.Initialize();
-            var projects = bridge.Release();
+            bridge.ReadProjects();
+            var projects = bridge.GetProjects();
 
             Assert.Equal(new[] { "Alpha", "Beta" }, projects.Select(project => project.Label));
             Assert.Equal(new[] { "20260101-100000", "20260301-100000" }, projects[0].Values);
@@ -45,28 +45,28 @@ namespace Tests
         [Fact]
         public void ProjectAndVersionFoldersAreCreatedAndDeleted()
         {
-            Assert.Equal(string.Empty, bridge.Evaluate(" Sales "));
+            Assert.Equal(string.Empty, bridge.CreateProject(" Sales "));
             Assert.True(Directory.Exists(PathOf("Sales")));
-            Assert.NotEqual(string.Empty, bridge.Evaluate("Sales"));
-            Assert.NotEqual(string.Empty, bridge.Evaluate(" "));
-            Assert.NotEqual(string.Empty, bridge.Evaluate("Sales?"));
+            Assert.NotEqual(string.Empty, bridge.CreateProject("Sales"));
+            Assert.NotEqual(string.Empty, bridge.CreateProject(" "));
+            Assert.NotEqual(string.Empty, bridge.CreateProject("Sales?"));
 
             string error;
-            string version = bridge.QueryWithOutput("Sales", out error);
+            string version = bridge.NewVersionFolder("Sales", out error);
             Assert.Equal(string.Empty, error);
             Assert.Equal(PathOf("Sales"), Path.GetDirectoryName(version));
-            bridge.QueryWithOutput("Purchase", out error);
+            bridge.NewVersionFolder("Purchase", out error);
             Assert.NotEqual(string.Empty, error);
 
             Directory.CreateDirectory(version);
-            Assert.NotEqual(string.Empty, bridge.Compute("Sales", " "));
-            Assert.Equal(string.Empty, bridge.Compute("Sales", Path.GetFileName(version)));
+            Assert.NotEqual(string.Empty, bridge.DeleteVersion("Sales", " "));
+            Assert.Equal(string.Empty, bridge.DeleteVersion("Sales", Path.GetFileName(version)));
             Assert.False(Directory.Exists(version));
-            Assert.NotEqual(string.Empty, bridge.Compute("Sales", Path.GetFileName(version)));
+            Assert.NotEqual(string.Empty, bridge.DeleteVersion("Sales", Path.GetFileName(version)));
 
             Directory.CreateDirectory(version);
-            Assert.NotEqual(string.Empty, bridge.TryEvaluate(string.Empty));
-            Assert.Equal(string.Empty, bridge.TryEvaluate("Sales"));
+            Assert.NotEqual(string.Empty, bridge.DeleteProject(string.Empty));
+            Assert.Equal(string.Empty, bridge.DeleteProject("Sales"));
             Assert.False(Directory.Exists(PathOf("Sales")));
         }
 
@@ -74,25 +74,25 @@ namespace Tests
         public void AnImportGoesThroughAWorkFolderIntoAVersionFolder()
         {
             string error;
-            string work = bridge.Fetch(out error);
+            string work = bridge.CreateWorkFolder(out error);
             Assert.Equal(string.Empty, error);
             Assert.Empty(Directory.GetFileSystemEntries(work));
             WhereUsedSet set = new WhereUsedSet();
             set.Add("Table", 18, "Customer", "line 1", "line 2");
             set.Write(work);
 
-            string target = bridge.ExecuteOrThrow("Sales", "20260101-100000");
+            string target = bridge.ReimportFolder("Sales", "20260101-100000");
             Assert.Equal(PathOf("Sales/20260101-100000-1501"), target);
-            Assert.Throws<ArgumentException>(() => bridge.ExecuteOrThrow("Sales", " "));
+            Assert.Throws<ArgumentException>(() => bridge.ReimportFolder("Sales", " "));
 
-            Assert.True(bridge.Verify(work, target, out error));
+            Assert.True(bridge.CopyAndVerify(work, target, out error));
             foreach (string name in new[] { StringTable.GetText511(), StringTable.GetText512(), StringTable.GetText513(), StringTable.GetText514() })
             {
                 Assert.Equal(File.ReadAllBytes(Path.Combine(work, name)), File.ReadAllBytes(Path.Combine(target, name)));
             }
 
             File.Delete(Path.Combine(work, StringTable.GetText513()));
-            Assert.False(bridge.Verify(work, PathOf("other"), out error));
+            Assert.False(bridge.CopyAndVerify(work, PathOf("other"), out error));
             Assert.NotEqual(string.Empty, error);
             Directory.Delete(work, true);
         }
@@ -106,8 +106,8 @@ namespace Tests
             set.Write(PathOf("v1"));
             string records = PathOf("v1/" + StringTable.GetText514());
 
-            Assert.Equal(1501, bridge.QueryLong(records));
-            Assert.False(bridge.QueryRaw(records).EndsWith(StringTable.GetText616()));
+            Assert.Equal(1501, bridge.ReadFormat(records));
+            Assert.False(bridge.ReadRecordText(records).EndsWith(StringTable.GetText616()));
             ObjectIndex index = new ObjectIndex { BasePath = PathOf("v1") + StringTable.GetText36() };
             index.LoadRecords(bridge);
             index.LoadOffsets();
@@ -118,10 +118,10 @@ namespace Tests
             Assert.False(index.Records[0].IsModified);
             Assert.Equal(new[] { "codeunit 80", "  post", "  end" }, index.ReadLines(post.StartLine, post.StartLine + post.LineCount));
 
-            File.WriteAllText(records, "1400" + StringTable.GetText616() + bridge.QueryRaw(records));
-            Assert.Equal(1400, bridge.QueryLong(records));
+            File.WriteAllText(records, "1400" + StringTable.GetText616() + bridge.ReadRecordText(records));
+            Assert.Equal(1400, bridge.ReadFormat(records));
             File.WriteAllText(records, "unknown");
-            Assert.Equal(0, bridge.QueryLong(records));
+            Assert.Equal(0, bridge.ReadFormat(records));
         }
 
         [Fact]
@@ -138,11 +138,11 @@ namespace Tests
             right.Add("Page", 21, "Customer Card", "p");
             right.Write(Path.Combine(project, "v2"));
 
-            Assert.Equal("v1" + StringTable.GetText121() + "v2", bridge.QueryFormatted(project, "Codeunit", 80));
-            Assert.Equal("v2", bridge.QueryFormatted(project, "Page", 21));
-            Assert.Equal(string.Empty, bridge.QueryFormatted(project, "Page", 18));
+            Assert.Equal("v1" + StringTable.GetText121() + "v2", bridge.FindVersions(project, "Codeunit", 80));
+            Assert.Equal("v2", bridge.FindVersions(project, "Page", 21));
+            Assert.Equal(string.Empty, bridge.FindVersions(project, "Page", 18));
 
-            string[] blocks = Split(bridge.QueryText(Path.Combine(project, "v1"), Path.Combine(project, "v2")), StringTable.GetText675());
+            string[] blocks = Split(bridge.ListCommonRecords(Path.Combine(project, "v1"), Path.Combine(project, "v2")), StringTable.GetText675());
             Assert.Equal(2, blocks.Length);
             Assert.Equal(new[] { "Table", "18", "Customer", "0", "1", "3", "3" }, Split(blocks[0], StringTable.GetText676()));
             Assert.Equal(new[] { "Codeunit", "80", "Sales-Post", "2", "2", "0", "2" }, Split(blocks[1], StringTable.GetText676()));

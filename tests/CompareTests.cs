@@ -44,7 +44,7 @@ namespace Tests
             job.SetOutputPrefix(project + StringTable.GetText36());
             job.SetLeftSource("v1");
             job.SetRightSource("v2");
-            job.SetSourceText(new ScriptBridge().QueryText(Path.Combine(project, "v1"), Path.Combine(project, "v2")));
+            job.SetSourceText(new ScriptBridge().ListCommonRecords(Path.Combine(project, "v1"), Path.Combine(project, "v2")));
             return job;
         }
 

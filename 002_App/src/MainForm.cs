@@ -143,11 +143,11 @@ namespace App
 			Bridge.ReadEnvironment();
 
 			//Read projects list
-			Bridge.Initialize();
-			// Release hands over the project list that Initialize read; Reset is called only after
-			// the list has been taken.
-			Projects = Bridge.Release();
-			Bridge.Reset();
+			Bridge.ReadProjects();
+			// GetProjects hands over the project list that ReadProjects read; ClearProjects is called
+			// only after the list has been taken.
+			Projects = Bridge.GetProjects();
+			Bridge.ClearProjects();
 			Program.GetSession().WriteLogLine(StringTable.GetText500());
 
 			BuildProjectPage(showExtra);
@@ -525,7 +525,7 @@ namespace App
 			}
 
 			string projectFolder = Program.GetSettings().DataDirectory + StringTable.GetText36() + CurrentProject.Label;
-			string result = Bridge.QueryFormatted(projectFolder, CurrentRecord.Name, CurrentRecord.Id);
+			string result = Bridge.FindVersions(projectFolder, CurrentRecord.Name, CurrentRecord.Id);
 			string[] separators = new string[] { StringTable.GetText121() };
 			// Empty entries are dropped, so a blank answer from the bridge leaves CompareVersions
 			// empty rather than holding one empty version.
@@ -634,10 +634,10 @@ namespace App
 			}
 
 			// The new folder is stored before the project list is re-read, because
-			// Bridge.Initialize works from the settings.
+			// Bridge.ReadProjects works from the settings.
 			Program.GetSettings().DataDirectory = folder;
-			Bridge.Initialize();
-			Projects = Bridge.Release();
+			Bridge.ReadProjects();
+			Projects = Bridge.GetProjects();
 			ResetProjects();
 			UpdateChecklist();
 			optionsBrowser.SelectItem(null, null);
@@ -947,8 +947,8 @@ namespace App
 			}
 
 			Program.GetSettings().License = item.License.Trim();
-			Bridge.Initialize();
-			Projects = Bridge.Release();
+			Bridge.ReadProjects();
+			Projects = Bridge.GetProjects();
 			ResetProjects();
 			editingSettings = optionsBrowser.SelectItem(null, null);
 			RefreshTabs();
@@ -1304,7 +1304,7 @@ namespace App
 			if (CurrentProject != null)
 			{
 				// Only the in-memory list changes here. The folder has already been handled by
-				// Bridge.TryEvaluate in OnRemoveProjectWork.
+				// Bridge.DeleteProject in OnRemoveProjectWork.
 				Projects.Remove(CurrentProject);
 				CurrentProject = null;
 				FirstVersion = string.Empty;
@@ -1474,7 +1474,7 @@ namespace App
 			ActiveJob.SetOutputPrefix(Program.GetSettings().DataDirectory + StringTable.GetText36() + CurrentProject.Label + StringTable.GetText36());
 			ActiveJob.SetLeftSource(left);
 			ActiveJob.SetRightSource(right);
-			ActiveJob.SetSourceText(Bridge.QueryText(leftFolder, rightFolder));
+			ActiveJob.SetSourceText(Bridge.ListCommonRecords(leftFolder, rightFolder));
 			// The timer is created once and reused by later comparisons. It ticks every 500 ms to
 			// copy the job's mode into the status text.
 			if (progressTimer == null)
@@ -1690,8 +1690,8 @@ namespace App
 			// before the project list is re-read.
 			Program.GetSettings().DataDirectory = folder;
 			welcomeBrowser.SelectItem(null, null);
-			Bridge.Initialize();
-			Projects = Bridge.Release();
+			Bridge.ReadProjects();
+			Projects = Bridge.GetProjects();
 			ResetProjects();
 			UpdateChecklist();
 			RefreshTabs();
@@ -1988,7 +1988,7 @@ namespace App
 		/// </summary>
 		public string ImportFolder()
 		{
-			string targetFolder = Bridge.ExecuteOrThrow(CurrentProject.Label, CurrentProject.Values.Max());
+			string targetFolder = Bridge.ReimportFolder(CurrentProject.Label, CurrentProject.Values.Max());
 			// An existing target folder is treated as already imported and nothing is done.
 			if (Directory.Exists(targetFolder))
 			{
@@ -1996,7 +1996,7 @@ namespace App
 			}
 
 			string error;
-			string tempFolder = Bridge.Fetch(out error);
+			string tempFolder = Bridge.CreateWorkFolder(out error);
 			if (!string.IsNullOrWhiteSpace(error))
 			{
 				return error;
@@ -2031,7 +2031,7 @@ namespace App
 
 			// When verification fails, both folders are removed so a half-copied version is not
 			// left behind as a valid folder.
-			if (!Bridge.Verify(tempFolder, targetFolder, out error))
+			if (!Bridge.CopyAndVerify(tempFolder, targetFolder, out error))
 			{
 				DeleteFolder(tempFolder);
 				DeleteFolder(targetFolder);
@@ -2073,9 +2073,9 @@ namespace App
 		private void OnImportWork(object sender, DoWorkEventArgs e)
 		{
 			WorkItem item = e.Argument as WorkItem;
-			// Runs on a worker thread. Verify writes its message straight into item.Error, and it
+			// Runs on a worker thread. CopyAndVerify writes its message straight into item.Error, and it
 			// is read on the UI thread in the completed handler.
-			Bridge.Verify(item.TempFolder, item.TargetFolder, out item.Error);
+			Bridge.CopyAndVerify(item.TempFolder, item.TargetFolder, out item.Error);
 			e.Result = item;
 		}
 
@@ -2093,7 +2093,7 @@ namespace App
 			}
 
 			string error;
-			string tempFolder = Bridge.Fetch(out error);
+			string tempFolder = Bridge.CreateWorkFolder(out error);
 			if (!string.IsNullOrWhiteSpace(error))
 			{
 				projectBrowser.SetPendingTarget(StringTable.GetText379(), error);
@@ -2110,7 +2110,7 @@ namespace App
 				return;
 			}
 
-			string targetFolder = Bridge.QueryWithOutput(CurrentProject.Label, out error);
+			string targetFolder = Bridge.NewVersionFolder(CurrentProject.Label, out error);
 			if (!string.IsNullOrWhiteSpace(error))
 			{
 				DeleteFolder(tempFolder);
@@ -2157,7 +2157,7 @@ namespace App
 		{
 			projectBrowser.ShowElement(StringTable.GetText385());
 			string error;
-			string tempFolder = Bridge.Fetch(out error);
+			string tempFolder = Bridge.CreateWorkFolder(out error);
 			if (!string.IsNullOrWhiteSpace(error))
 			{
 				projectBrowser.SetPendingTarget(StringTable.GetText384(), error);
@@ -2185,7 +2185,7 @@ namespace App
 				return;
 			}
 
-			string targetFolder = Bridge.QueryWithOutput(CurrentProject.Label, out error);
+			string targetFolder = Bridge.NewVersionFolder(CurrentProject.Label, out error);
 			if (!string.IsNullOrWhiteSpace(error))
 			{
 				DeleteFolder(tempFolder);
@@ -2216,7 +2216,7 @@ namespace App
 			projectBrowser.HideElement(StringTable.GetText387());
 			if (string.IsNullOrWhiteSpace(item.Error))
 			{
-				// The name is added only after Bridge.Evaluate accepted it on the worker thread.
+				// The name is added only after Bridge.CreateProject accepted it on the worker thread.
 				AddProject(item.Name);
 			}
 			else
@@ -2233,7 +2233,7 @@ namespace App
 		private void OnAddProjectWork(object sender, DoWorkEventArgs e)
 		{
 			WorkItem item = e.Argument as WorkItem;
-			item.Error = Bridge.Evaluate(item.Name);
+			item.Error = Bridge.CreateProject(item.Name);
 			e.Result = item;
 		}
 
@@ -2339,7 +2339,7 @@ namespace App
 			WorkItem item = e.Argument as WorkItem;
 			// FirstVersion and CurrentProject are read on the worker thread, so they must not
 			// change while the removal runs.
-			item.Error = Bridge.Compute(CurrentProject.Label, FirstVersion);
+			item.Error = Bridge.DeleteVersion(CurrentProject.Label, FirstVersion);
 			e.Result = item;
 		}
 
@@ -2392,7 +2392,7 @@ namespace App
 			}
 			else
 			{
-				item.Error = Bridge.TryEvaluate(CurrentProject.Label);
+				item.Error = Bridge.DeleteProject(CurrentProject.Label);
 			}
 
 			e.Result = item;
@@ -3459,7 +3459,7 @@ namespace App
 
 			Program.GetSettings().Save();
 
-			((NativeLibraryLoader)Bridge).Release();
+			Bridge.Release();
 			Program.GetSession().WriteLogLine(string.Format(StringTable.GetText534(), DateTime.Now));
 		}
 
@@ -3671,7 +3671,7 @@ namespace App
 
 				// When the payload check does not return the expected value, a notice and an
 				// import run instead of loading the tree.
-				if (Bridge.QueryLong(payloadPath) != 1501L)
+				if (Bridge.ReadFormat(payloadPath) != ScriptBridge.CurrentFormat)
 				{
 					ShowSingleVersionNotice(toFind);
 					return;

@@ -112,7 +112,7 @@ namespace App
         /// </summary>
         public void LoadRecords(ScriptBridge bridge)
         {
-            string[] array = bridge.QueryRaw(BasePath + StringTable.GetText514()).Split(new string[1]
+            string[] array = bridge.ReadRecordText(BasePath + StringTable.GetText514()).Split(new string[1]
             {
                 StringTable.GetText616()
             }, StringSplitOptions.None);

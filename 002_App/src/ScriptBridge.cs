@@ -15,7 +15,7 @@ namespace App
         /// <summary>
         /// Format number on the first line of a records file written by the current version.
         /// </summary>
-        private const long CurrentFormat = 1501;
+        public const long CurrentFormat = 1501;
 
         private List<MaxStringHolder> projects;
         private string workRoot;
@@ -48,7 +48,7 @@ namespace App
         /// <summary>
         /// Reads the projects and their versions from the data folder.
         /// </summary>
-        public void Initialize()
+        public void ReadProjects()
         {
             projects = new List<MaxStringHolder>();
             foreach (string name in SubFolders(Program.GetSettings().DataDirectory))
@@ -61,14 +61,14 @@ namespace App
         }
 
         /// <summary>
-        /// Hands over the list that Initialize read.
+        /// Hands over the list that ReadProjects read.
         /// </summary>
-        public new List<MaxStringHolder> Release()
+        public List<MaxStringHolder> GetProjects()
         {
             return projects;
         }
 
-        public void Reset()
+        public void ClearProjects()
         {
             projects = null;
         }
@@ -112,7 +112,7 @@ namespace App
         /// <summary>
         /// Creates the folder of a new project. Returns an empty string or the error to show.
         /// </summary>
-        public string Evaluate(string name)
+        public string CreateProject(string name)
         {
             name = name == null ? null : name.Trim();
             string error = CheckName(name, "project");
@@ -156,7 +156,7 @@ namespace App
         /// <summary>
         /// Deletes a project with all its versions. Returns an empty string or the error to show.
         /// </summary>
-        public string TryEvaluate(string label)
+        public string DeleteProject(string label)
         {
             string error = CheckExisting("project", label);
             return error.Length > 0 ? error : DeleteFolder(DataFolder(label));
@@ -165,7 +165,7 @@ namespace App
         /// <summary>
         /// Deletes one version of a project. Returns an empty string or the error to show.
         /// </summary>
-        public string Compute(string label, string version)
+        public string DeleteVersion(string label, string version)
         {
             string error = CheckExisting("version", label, version);
             return error.Length > 0 ? error : DeleteFolder(DataFolder(label, version));
@@ -174,7 +174,7 @@ namespace App
         /// <summary>
         /// Creates a new empty work folder and returns its path.
         /// </summary>
-        public string Fetch(out string error)
+        public string CreateWorkFolder(out string error)
         {
             error = string.Empty;
             string folder = Path.Combine(workRoot, Guid.NewGuid().ToString("N"));
@@ -194,7 +194,7 @@ namespace App
         /// The folder for a new version of a project. Its name is the current time, so that the
         /// string order of the versions is their age order.
         /// </summary>
-        public string QueryWithOutput(string label, out string error)
+        public string NewVersionFolder(string label, out string error)
         {
             error = CheckExisting("project", label);
             return error.Length > 0 ? string.Empty : DataFolder(label, DateTime.Now.ToString("yyyyMMdd-HHmmss"));
@@ -204,7 +204,7 @@ namespace App
         /// The folder that a re-import of a version goes to: the version name with the current
         /// format number appended.
         /// </summary>
-        public string ExecuteOrThrow(string label, string version)
+        public string ReimportFolder(string label, string version)
         {
             if (string.IsNullOrWhiteSpace(label) || string.IsNullOrWhiteSpace(version))
             {
@@ -218,7 +218,7 @@ namespace App
         /// Copies the where-used set from one folder into another, which is created when
         /// missing, and checks that every file arrived whole.
         /// </summary>
-        public bool Verify(string source, string target, out string error)
+        public bool CopyAndVerify(string source, string target, out string error)
         {
             error = string.Empty;
             try
@@ -255,7 +255,7 @@ namespace App
         /// <summary>
         /// The format number on the first line of a records file; 0 when it can't be read.
         /// </summary>
-        public long QueryLong(string path)
+        public long ReadFormat(string path)
         {
             long format;
             string firstLine = File.ReadLines(path).FirstOrDefault();
@@ -266,7 +266,7 @@ namespace App
         /// The records of a records file: everything after the first line, without a trailing
         /// record separator.
         /// </summary>
-        public string QueryRaw(string path)
+        public string ReadRecordText(string path)
         {
             string text = File.ReadAllText(path);
             int start = text.IndexOf('\n');
@@ -290,7 +290,7 @@ namespace App
         /// <summary>
         /// The versions of a project whose records hold a record with this name and id.
         /// </summary>
-        public string QueryFormatted(string projectFolder, string name, int id)
+        public string FindVersions(string projectFolder, string name, int id)
         {
             List<string> versions = new List<string>();
             foreach (string version in SubFolders(projectFolder))
@@ -309,7 +309,7 @@ namespace App
         /// One block for each record that both versions hold: name, id, path, then the first and
         /// last line of the record in the left and in the right version.
         /// </summary>
-        public string QueryText(string left, string right)
+        public string ListCommonRecords(string left, string right)
         {
             FileRecord[] rightRecords = LoadRecords(right);
             List<string> blocks = new List<string>();
