@@ -575,12 +575,12 @@ namespace App
 			}
 
 			Program.GetSettings().FontPoints = points;
-			object checkUpdates = optionsBrowser.GetDomObject(StringTable.GetText125());
+			object checkUpdates = optionsBrowser.GetChecked(StringTable.GetText125());
 			// These casts assume the checkbox DOM values come back as booleans. A missing element
 			// would throw here, and this method also runs while the form is closing.
 			Program.GetSettings().CheckUpdates = (bool)checkUpdates;
 			Program.GetSettings().FontName = optionsBrowser.GetInnerText(StringTable.GetText126());
-			object disableDetection = optionsBrowser.GetDomObject(StringTable.GetText127());
+			object disableDetection = optionsBrowser.GetChecked(StringTable.GetText127());
 			Program.GetSettings().DisableFinsqlDetection = (bool)disableDetection;
 		}
 
@@ -620,7 +620,7 @@ namespace App
 				}
 				catch
 				{
-					optionsBrowser.SetPendingPage(StringTable.GetText130());
+					optionsBrowser.ShowMessage(StringTable.GetText130());
 					return;
 				}
 			}
@@ -629,7 +629,7 @@ namespace App
 			// project and version sub-folders built beneath them.
 			if (folder.Length > 180)
 			{
-				optionsBrowser.SetPendingPage(StringTable.GetText131());
+				optionsBrowser.ShowMessage(StringTable.GetText131());
 				return;
 			}
 
@@ -717,7 +717,7 @@ namespace App
 			// program.
 			if (!File.Exists(path))
 			{
-				optionsBrowser.SetPendingPage(StringTable.GetText136());
+				optionsBrowser.ShowMessage(StringTable.GetText136());
 				return;
 			}
 
@@ -941,8 +941,8 @@ namespace App
 			optionsBrowser.HideElement(StringTable.GetText172());
 			if (!string.IsNullOrWhiteSpace(item.Error))
 			{
-				optionsBrowser.SetPendingPage(StringTable.GetText173());
-				optionsBrowser.SetPendingTarget(StringTable.GetText174(), item.Error);
+				optionsBrowser.ShowMessage(StringTable.GetText173());
+				optionsBrowser.SetMessageText(StringTable.GetText174(), item.Error);
 				return;
 			}
 
@@ -1089,11 +1089,11 @@ namespace App
 			browser.SubscribeClick(StringTable.GetText161());
 			browser.SubscribeClick(StringTable.GetText162());
 			browser.AllowNavigation = false;
-			browser.SetDomObject(StringTable.GetText125(), Program.GetSettings().CheckUpdates);
+			browser.SetChecked(StringTable.GetText125(), Program.GetSettings().CheckUpdates);
 			browser.SetInnerText(StringTable.GetText126(), Program.GetSettings().FontName);
 			browser.SetDomValue(StringTable.GetText122(), Program.GetSettings().FontPoints);
 			browser.SetDomValue(StringTable.GetText128(), Program.GetSettings().DataDirectory);
-			browser.SetDomObject(StringTable.GetText127(), Program.GetSettings().DisableFinsqlDetection);
+			browser.SetChecked(StringTable.GetText127(), Program.GetSettings().DisableFinsqlDetection);
 		}
 
 		#endregion
@@ -1617,15 +1617,15 @@ namespace App
 		{
 			if (done)
 			{
-				if (welcomeBrowser.GetDomString(id) != StringTable.GetText293())
+				if (welcomeBrowser.GetClassName(id) != StringTable.GetText293())
 				{
-					welcomeBrowser.SetDomProperty(id, StringTable.GetText293());
+					welcomeBrowser.SetClassName(id, StringTable.GetText293());
 					return;
 				}
 			}
-			else if (welcomeBrowser.GetDomString(id) != StringTable.GetText294())
+			else if (welcomeBrowser.GetClassName(id) != StringTable.GetText294())
 			{
-				welcomeBrowser.SetDomProperty(id, StringTable.GetText294());
+				welcomeBrowser.SetClassName(id, StringTable.GetText294());
 			}
 		}
 
@@ -1635,10 +1635,10 @@ namespace App
 		/// </summary>
 		private bool ChecklistComplete()
 		{
-			return welcomeBrowser.GetDomString(StringTable.GetText289()) == StringTable.GetText293() &&
-				welcomeBrowser.GetDomString(StringTable.GetText290()) == StringTable.GetText293() &&
-				welcomeBrowser.GetDomString(StringTable.GetText291()) == StringTable.GetText293() &&
-				welcomeBrowser.GetDomString(StringTable.GetText292()) == StringTable.GetText293();
+			return welcomeBrowser.GetClassName(StringTable.GetText289()) == StringTable.GetText293() &&
+				welcomeBrowser.GetClassName(StringTable.GetText290()) == StringTable.GetText293() &&
+				welcomeBrowser.GetClassName(StringTable.GetText291()) == StringTable.GetText293() &&
+				welcomeBrowser.GetClassName(StringTable.GetText292()) == StringTable.GetText293();
 		}
 
 		private void BrowseWelcomeFolder()
@@ -1675,14 +1675,14 @@ namespace App
 				}
 				catch
 				{
-					welcomeBrowser.SetPendingPage(StringTable.GetText130());
+					welcomeBrowser.ShowMessage(StringTable.GetText130());
 					return;
 				}
 			}
 
 			if (folder.Length > 180)
 			{
-				welcomeBrowser.SetPendingPage(StringTable.GetText131());
+				welcomeBrowser.ShowMessage(StringTable.GetText131());
 				return;
 			}
 
@@ -2062,8 +2062,8 @@ namespace App
 			{
 				DeleteFolder(item.TempFolder);
 				DeleteFolder(item.TargetFolder);
-				projectBrowser.SetPendingTarget(StringTable.GetText379(), item.Error);
-				projectBrowser.SetPendingPage(StringTable.GetText380());
+				projectBrowser.SetMessageText(StringTable.GetText379(), item.Error);
+				projectBrowser.ShowMessage(StringTable.GetText380());
 				return;
 			}
 
@@ -2087,8 +2087,8 @@ namespace App
 			// error.
 			if (archive.Length == 0)
 			{
-				projectBrowser.SetPendingTarget(StringTable.GetText379(), StringTable.GetText381());
-				projectBrowser.SetPendingPage(StringTable.GetText380());
+				projectBrowser.SetMessageText(StringTable.GetText379(), StringTable.GetText381());
+				projectBrowser.ShowMessage(StringTable.GetText380());
 				return;
 			}
 
@@ -2096,8 +2096,8 @@ namespace App
 			string tempFolder = Bridge.CreateWorkFolder(out error);
 			if (!string.IsNullOrWhiteSpace(error))
 			{
-				projectBrowser.SetPendingTarget(StringTable.GetText379(), error);
-				projectBrowser.SetPendingPage(StringTable.GetText380());
+				projectBrowser.SetMessageText(StringTable.GetText379(), error);
+				projectBrowser.ShowMessage(StringTable.GetText380());
 				return;
 			}
 
@@ -2105,8 +2105,8 @@ namespace App
 			if (!HasWhereUsedFiles(tempFolder + StringTable.GetText36()))
 			{
 				DeleteFolder(tempFolder);
-				projectBrowser.SetPendingTarget(StringTable.GetText379(), StringTable.GetText382());
-				projectBrowser.SetPendingPage(StringTable.GetText380());
+				projectBrowser.SetMessageText(StringTable.GetText379(), StringTable.GetText382());
+				projectBrowser.ShowMessage(StringTable.GetText380());
 				return;
 			}
 
@@ -2114,8 +2114,8 @@ namespace App
 			if (!string.IsNullOrWhiteSpace(error))
 			{
 				DeleteFolder(tempFolder);
-				projectBrowser.SetPendingTarget(StringTable.GetText379(), error);
-				projectBrowser.SetPendingPage(StringTable.GetText380());
+				projectBrowser.SetMessageText(StringTable.GetText379(), error);
+				projectBrowser.ShowMessage(StringTable.GetText380());
 				return;
 			}
 
@@ -2145,8 +2145,8 @@ namespace App
 			{
 				DeleteFolder(item.TempFolder);
 				DeleteFolder(item.TargetFolder);
-				projectBrowser.SetPendingTarget(StringTable.GetText384(), item.Error);
-				projectBrowser.SetPendingPage(StringTable.GetText385());
+				projectBrowser.SetMessageText(StringTable.GetText384(), item.Error);
+				projectBrowser.ShowMessage(StringTable.GetText385());
 				return;
 			}
 
@@ -2160,8 +2160,8 @@ namespace App
 			string tempFolder = Bridge.CreateWorkFolder(out error);
 			if (!string.IsNullOrWhiteSpace(error))
 			{
-				projectBrowser.SetPendingTarget(StringTable.GetText384(), error);
-				projectBrowser.SetPendingPage(StringTable.GetText385());
+				projectBrowser.SetMessageText(StringTable.GetText384(), error);
+				projectBrowser.ShowMessage(StringTable.GetText385());
 				return;
 			}
 
@@ -2171,8 +2171,8 @@ namespace App
 			if (!File.Exists(tempFolder + StringTable.GetText375()))
 			{
 				DeleteFolder(tempFolder);
-				projectBrowser.SetPendingTarget(StringTable.GetText384(), StringTable.GetText386());
-				projectBrowser.SetPendingPage(StringTable.GetText385());
+				projectBrowser.SetMessageText(StringTable.GetText384(), StringTable.GetText386());
+				projectBrowser.ShowMessage(StringTable.GetText385());
 				return;
 			}
 
@@ -2180,8 +2180,8 @@ namespace App
 			if (!HasWhereUsedFiles(tempFolder + StringTable.GetText36()))
 			{
 				DeleteFolder(tempFolder);
-				projectBrowser.SetPendingTarget(StringTable.GetText384(), StringTable.GetText382());
-				projectBrowser.SetPendingPage(StringTable.GetText385());
+				projectBrowser.SetMessageText(StringTable.GetText384(), StringTable.GetText382());
+				projectBrowser.ShowMessage(StringTable.GetText385());
 				return;
 			}
 
@@ -2189,8 +2189,8 @@ namespace App
 			if (!string.IsNullOrWhiteSpace(error))
 			{
 				DeleteFolder(tempFolder);
-				projectBrowser.SetPendingTarget(StringTable.GetText384(), error);
-				projectBrowser.SetPendingPage(StringTable.GetText385());
+				projectBrowser.SetMessageText(StringTable.GetText384(), error);
+				projectBrowser.ShowMessage(StringTable.GetText385());
 				return;
 			}
 
@@ -2221,8 +2221,8 @@ namespace App
 			}
 			else
 			{
-				projectBrowser.SetPendingTarget(StringTable.GetText390(), item.Error);
-				projectBrowser.SetPendingPage(StringTable.GetText391());
+				projectBrowser.SetMessageText(StringTable.GetText390(), item.Error);
+				projectBrowser.ShowMessage(StringTable.GetText391());
 				return;
 			}
 
@@ -2288,8 +2288,8 @@ namespace App
 			}
 			else
 			{
-				projectBrowser.SetPendingTarget(StringTable.GetText395(), item.Error);
-				projectBrowser.SetPendingPage(StringTable.GetText396());
+				projectBrowser.SetMessageText(StringTable.GetText395(), item.Error);
+				projectBrowser.ShowMessage(StringTable.GetText396());
 				return;
 			}
 
@@ -2326,8 +2326,8 @@ namespace App
 			}
 			else
 			{
-				projectBrowser.SetPendingTarget(StringTable.GetText398(), item.Error);
-				projectBrowser.SetPendingPage(StringTable.GetText399());
+				projectBrowser.SetMessageText(StringTable.GetText398(), item.Error);
+				projectBrowser.ShowMessage(StringTable.GetText399());
 				return;
 			}
 
@@ -2374,8 +2374,8 @@ namespace App
 			}
 			else
 			{
-				projectBrowser.SetPendingTarget(StringTable.GetText404(), item.Error);
-				projectBrowser.SetPendingPage(StringTable.GetText405());
+				projectBrowser.SetMessageText(StringTable.GetText404(), item.Error);
+				projectBrowser.ShowMessage(StringTable.GetText405());
 				return;
 			}
 

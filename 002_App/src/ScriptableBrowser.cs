@@ -100,13 +100,13 @@ namespace App
         /// <summary>
         /// The checked state of a checkbox, as a bool.
         /// </summary>
-        public object GetDomObject(string id)
+        public object GetChecked(string id)
         {
             dynamic dom = GetDom(id);
             return dom != null && (bool)dom.@checked;
         }
 
-        public void SetDomObject(string id, bool value)
+        public void SetChecked(string id, bool value)
         {
             dynamic dom = GetDom(id);
             if (dom != null)
@@ -118,13 +118,13 @@ namespace App
         /// <summary>
         /// The class name of an element.
         /// </summary>
-        public string GetDomString(string id)
+        public string GetClassName(string id)
         {
             dynamic dom = GetDom(id);
             return dom == null ? null : (string)dom.className;
         }
 
-        public void SetDomProperty(string id, string value)
+        public void SetClassName(string id, string value)
         {
             dynamic dom = GetDom(id);
             if (dom != null)
@@ -166,7 +166,7 @@ namespace App
         /// <summary>
         /// Shows the message element with the given id.
         /// </summary>
-        public void SetPendingPage(string id)
+        public void ShowMessage(string id)
         {
             ShowElement(id);
         }
@@ -174,7 +174,7 @@ namespace App
         /// <summary>
         /// Puts the text of a message into the element with the given id.
         /// </summary>
-        public void SetPendingTarget(string id, string text)
+        public void SetMessageText(string id, string text)
         {
             SetInnerText(id, text);
         }
