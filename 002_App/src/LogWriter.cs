@@ -11,10 +11,10 @@ namespace App
         private string debugFile;
         private bool debugActive;
 
-        public LogWriter(string fileName, bool activ)
+        public LogWriter(string fileName, bool active)
         {
             debugFile = fileName;
-            debugActive = activ;
+            debugActive = active;
         }
 
         /// <summary>

@@ -82,47 +82,47 @@ namespace App
         /// Throws when the library is not loaded or the export is absent, so every delegate
         /// afterwards is non-null.
         /// </summary>
-        private IntPtr getFinSQLApiApa(string function)
+        private IntPtr getFinSQLApiAddress(string function)
         {
             if (moduleHandle == IntPtr.Zero)
             {
                 throw new Exception(StringTable.GetText621());
             }
 
-            IntPtr procApa = GetProcAddress(moduleHandle, function);
-            if (procApa == IntPtr.Zero)
+            IntPtr procAddress = GetProcAddress(moduleHandle, function);
+            if (procAddress == IntPtr.Zero)
             {
                 throw new Exception(StringTable.GetText622());
             }
 
-            return procApa;
+            return procAddress;
         }
 
         /// <summary>
         /// All seven exports must exist; one missing name stops the rest from being bound.
         /// </summary>
-        private void initSchnittstelle()
+        private void initInterface()
         {
-            IntPtr procApa = getFinSQLApiApa(StringTable.GetText623());
-            initializeFunction = (InitializeDelegate)Marshal.GetDelegateForFunctionPointer(procApa, typeof(InitializeDelegate));
+            IntPtr procAddress = getFinSQLApiAddress(StringTable.GetText623());
+            initializeFunction = (InitializeDelegate)Marshal.GetDelegateForFunctionPointer(procAddress, typeof(InitializeDelegate));
 
-            procApa = getFinSQLApiApa(StringTable.GetText624());
-            isReadyFunction = (IsReadyDelegate)Marshal.GetDelegateForFunctionPointer(procApa, typeof(IsReadyDelegate));
+            procAddress = getFinSQLApiAddress(StringTable.GetText624());
+            isReadyFunction = (IsReadyDelegate)Marshal.GetDelegateForFunctionPointer(procAddress, typeof(IsReadyDelegate));
 
-            procApa = getFinSQLApiApa(StringTable.GetText6());
-            getVersionFunction = (GetVersionDelegate)Marshal.GetDelegateForFunctionPointer(procApa, typeof(GetVersionDelegate));
+            procAddress = getFinSQLApiAddress(StringTable.GetText6());
+            getVersionFunction = (GetVersionDelegate)Marshal.GetDelegateForFunctionPointer(procAddress, typeof(GetVersionDelegate));
 
-            procApa = getFinSQLApiApa(StringTable.GetText4());
-            releaseFunction = (ReleaseDelegate)Marshal.GetDelegateForFunctionPointer(procApa, typeof(ReleaseDelegate));
+            procAddress = getFinSQLApiAddress(StringTable.GetText4());
+            releaseFunction = (ReleaseDelegate)Marshal.GetDelegateForFunctionPointer(procAddress, typeof(ReleaseDelegate));
 
-            procApa = getFinSQLApiApa(StringTable.GetText625());
-            setOptionFunction = (SetStringDelegate)Marshal.GetDelegateForFunctionPointer(procApa, typeof(SetStringDelegate));
+            procAddress = getFinSQLApiAddress(StringTable.GetText625());
+            setOptionFunction = (SetStringDelegate)Marshal.GetDelegateForFunctionPointer(procAddress, typeof(SetStringDelegate));
 
-            procApa = getFinSQLApiApa(StringTable.GetText626());
-            setPathFunction = (SetStringDelegate)Marshal.GetDelegateForFunctionPointer(procApa, typeof(SetStringDelegate));
+            procAddress = getFinSQLApiAddress(StringTable.GetText626());
+            setPathFunction = (SetStringDelegate)Marshal.GetDelegateForFunctionPointer(procAddress, typeof(SetStringDelegate));
 
-            procApa = getFinSQLApiApa(StringTable.GetText627());
-            getErrorFunction = (GetErrorDelegate)Marshal.GetDelegateForFunctionPointer(procApa, typeof(GetErrorDelegate));
+            procAddress = getFinSQLApiAddress(StringTable.GetText627());
+            getErrorFunction = (GetErrorDelegate)Marshal.GetDelegateForFunctionPointer(procAddress, typeof(GetErrorDelegate));
         }
 
         /// <summary>
@@ -136,7 +136,7 @@ namespace App
                 loadModule();
                 try
                 {
-                    initSchnittstelle();
+                    initInterface();
                     if (initializeFunction() != 1)
                     {
                         throw new Exception(StringTable.GetText628());

@@ -12,35 +12,33 @@ namespace App
     /// </summary>
     public class ProgramVersionFinder
     {
-        private int finsqlVersion;
-        private string finSQLPath;
+        private int navVersion;
+        private string installKeyName;
 
         public int NavVersion
         {
-            get { return finsqlVersion; }
-            set { finsqlVersion = value; }
+            get { return navVersion; }
+            set { navVersion = value; }
         }
 
         public string InstallKeyName
         {
-            get { return finSQLPath; }
-            set { finSQLPath = value; }
+            get { return installKeyName; }
+            set { installKeyName = value; }
         }
 
         public ProgramVersionFinder()
         {
-            int newFinSQLVersion;
+            int newFinsqlVersion;
             string newFinsqlPath;
-            newFinSQLVersion = -1;
-            newFinsqlPath = "";
-            getFinSQLInformation(out newFinSQLVersion, out newFinsqlPath);
+            getFinSQLInformation(out newFinsqlVersion, out newFinsqlPath);
             // Drops the last character of the found name; with nothing found the path stays empty.
             if (newFinsqlPath.Length > 0)
             {
                 newFinsqlPath = newFinsqlPath.Substring(0, newFinsqlPath.Length - 1);
             }
-            // Nothing found yields version 0, not the -1 set before the lookup.
-            NavVersion = newFinSQLVersion;
+            // Nothing found yields version 0.
+            NavVersion = newFinsqlVersion;
             InstallKeyName = newFinsqlPath;
         }
 
@@ -71,33 +69,33 @@ namespace App
             return getRegValues(StringTable.GetText643());
         }
 
-        private void getFinSQLInformation(out int neueFinsqlVersion, out string finsqlPath)
+        private void getFinSQLInformation(out int newFinsqlVersion, out string finsqlPath)
         {
-            neueFinsqlVersion = 0;
+            newFinsqlVersion = 0;
             finsqlPath = string.Empty;
             List<string> finsqlRegValues = getFinsqlRegValues();
             // The checks run in rising order, so the highest matching version wins regardless of
             // value order.
             foreach (string item in finsqlRegValues)
             {
-                if (item.EndsWith(StringTable.GetText644()) && neueFinsqlVersion < 7)
+                if (item.EndsWith(StringTable.GetText644()) && newFinsqlVersion < 7)
                 {
-                    neueFinsqlVersion = 7;
+                    newFinsqlVersion = 7;
                     finsqlPath = item;
                 }
-                if (item.EndsWith(StringTable.GetText645()) && neueFinsqlVersion < 8)
+                if (item.EndsWith(StringTable.GetText645()) && newFinsqlVersion < 8)
                 {
-                    neueFinsqlVersion = 8;
+                    newFinsqlVersion = 8;
                     finsqlPath = item;
                 }
-                if (item.EndsWith(StringTable.GetText646()) && neueFinsqlVersion < 9)
+                if (item.EndsWith(StringTable.GetText646()) && newFinsqlVersion < 9)
                 {
-                    neueFinsqlVersion = 9;
+                    newFinsqlVersion = 9;
                     finsqlPath = item;
                 }
-                if (item.EndsWith(StringTable.GetText647()) && neueFinsqlVersion < 10)
+                if (item.EndsWith(StringTable.GetText647()) && newFinsqlVersion < 10)
                 {
-                    neueFinsqlVersion = 10;
+                    newFinsqlVersion = 10;
                     finsqlPath = item;
                 }
             }

@@ -19,7 +19,7 @@ namespace App
         {
             // The variable points the check at another page, such as one served on this machine.
             string url = Environment.GetEnvironmentVariable("VERSION_EXPLORER_UPDATE_URL");
-            string remoteVersion = extractVersionNumber(convertHTMLinTextList(downloadInformationFile(string.IsNullOrWhiteSpace(url) ? StringTable.GetText630() : url)));
+            string remoteVersion = extractVersionNumber(convertHtmlToTextList(downloadInformationFile(string.IsNullOrWhiteSpace(url) ? StringTable.GetText630() : url)));
             // Any difference counts as an update, including a remote version older than the local
             // one; an empty result means no update.
             return (!string.IsNullOrWhiteSpace(remoteVersion) && remoteVersion != thisAppVersion());
@@ -66,7 +66,7 @@ namespace App
         /// Splitting on angle brackets turns tags and text between them into separate trimmed,
         /// lowercased entries.
         /// </summary>
-        private static List<string> convertHTMLinTextList(string content)
+        private static List<string> convertHtmlToTextList(string content)
         {
             string[] contentList = content.Split(new char[] { '<', '>' });
             List<string> outputList = new List<string>();
