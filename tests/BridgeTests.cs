@@ -154,27 +154,27 @@ namespace Tests
             WhereUsedSet set = new WhereUsedSet();
             set.Add("Table", 18, "Customer", "table 18");
             Project details = set.Add("Table", 27, "Item", "table 27", "  OnInsert", "  end").Details;
-            details.Tags.Add(new Detail { Key = "No.", Size = 20, Value = "Code", Flags = 1 });
-            details.Sections.Add(new Section { Index = 1, Name = "OnInsert", Priority = 2 });
-            details.Bundles.Add(new Bundle { Name = "Keys", Label = { new Detail { Key = "No.", Flags = 1 } } });
+            details.Tags.Add(new Detail { Key = "No.", Size = 20, Value = "Code", Line = 1 });
+            details.Sections.Add(new Section { Index = 1, Name = "OnInsert", Line = 2 });
+            details.Bundles.Add(new Bundle { Name = "Keys", Details = { new Detail { Key = "No.", Line = 1 } } });
             set.Write(PathOf("v1"));
             ObjectIndex index = new ObjectIndex { BasePath = PathOf("v1") + StringTable.GetText36() };
             index.LoadRecords(bridge);
             FileRecord record = index.Records[1];
 
-            byte[] bytes = new byte[record.Version];
+            byte[] bytes = new byte[record.DetailsLength];
             using (FileStream stream = File.OpenRead(PathOf("v1/" + StringTable.GetText513())))
             {
-                stream.Seek(record.Size, SeekOrigin.Begin);
-                stream.Read(bytes, 0, record.Version);
+                stream.Seek(record.DetailsOffset, SeekOrigin.Begin);
+                stream.Read(bytes, 0, record.DetailsLength);
             }
 
             Assert.DoesNotContain("OnInsert", Encoding.UTF8.GetString(bytes));
             Project read = (Project)new DataContractJsonSerializer(typeof(Project)).ReadObject(new MemoryStream(Hashing.ScrambleBytes(bytes)));
             Assert.Equal("OnInsert", read.Sections[0].Describe());
-            Assert.Equal(2, read.Sections[0].Priority);
+            Assert.Equal(2, read.Sections[0].Line);
             Assert.Equal("Keys (1)", read.Bundles[0].Total());
-            Assert.Equal(new object[] { "No.", 20, "Code", 1 }, new object[] { read.Tags[0].Key, read.Tags[0].Size, read.Tags[0].Value, read.Tags[0].Flags });
+            Assert.Equal(new object[] { "No.", 20, "Code", 1 }, new object[] { read.Tags[0].Key, read.Tags[0].Size, read.Tags[0].Value, read.Tags[0].Line });
         }
     }
 }

@@ -28,10 +28,10 @@ namespace Tests
         {
             WhereUsedSet set = new WhereUsedSet();
             Project details = set.Add("Table", 18, "Customer", "table 18", "  field", "end").Details;
-            details.Tags.Add(new Detail { Key = "No.", Size = 0, Value = "Code", Flags = 2 });
-            details.Tags.Add(new Detail { Key = "Name", Size = 30, Value = "Text", Flags = 1 });
-            details.Tags.Add(new Detail { Key = "Amount", Size = 0, Value = "Decimal", Flags = 1 });
-            details.Sections.Add(new Section { Index = 1, Name = "OnInsert", Priority = 9 });
+            details.Tags.Add(new Detail { Key = "No.", Size = 0, Value = "Code", Line = 2 });
+            details.Tags.Add(new Detail { Key = "Name", Size = 30, Value = "Text", Line = 1 });
+            details.Tags.Add(new Detail { Key = "Amount", Size = 0, Value = "Decimal", Line = 1 });
+            details.Sections.Add(new Section { Index = 1, Name = "OnInsert", Line = 9 });
             set.Write(PathOf("v1"));
 
             using (MainForm form = new MainForm())

@@ -9,8 +9,8 @@ namespace App
         public string Name;
         public int Id;
         public string Path;
-        public long Size;
-        public int Version;
+        public long DetailsOffset;
+        public int DetailsLength;
         public bool IsModified;
         /// <summary>
         /// StartLine and LineCount index into the offset table that ObjectIndex.ReadLines uses.

@@ -2777,8 +2777,8 @@ namespace App
 				node.Nodes.Add(new TreeNode(StringTable.GetText508()));
 			}
 
-			// A negative Size marks a record that is shown greyed out.
-			if (record.Size < 0)
+			// A negative DetailsOffset marks a record that is shown greyed out.
+			if (record.DetailsOffset < 0)
 			{
 				node.ForeColor = SystemColors.InactiveCaption;
 			}
@@ -2913,15 +2913,14 @@ namespace App
 		/// </summary>
 		private Project ReadProject(FileRecord record)
 		{
-			// Size is the byte offset of the record's block in the file and Version is its length.
 			// The file is opened with read/write sharing so another writer does not block it.
 			var stream = new FileStream(WhereUsedPath + StringTable.GetText513(), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 			//Move to required start point
-			stream.Seek(record.Size, SeekOrigin.Begin);
+			stream.Seek(record.DetailsOffset, SeekOrigin.Begin);
 			//Load bytes
-			var bytes = new byte[record.Version];
+			var bytes = new byte[record.DetailsLength];
 			// A single Read call is assumed to return the whole block.
-			stream.Read(bytes, 0, record.Version);
+			stream.Read(bytes, 0, record.DetailsLength);
 			stream.Close();
 
 			byte[] decodedBytes = Hashing.ScrambleBytes(bytes);
@@ -2975,9 +2974,9 @@ namespace App
 		/// </summary>
 		private void AddSortedDetails(TreeNode currentNode, List<Detail> details)
 		{
-			// Sorting by key, size and flags puts details that share a key and size next to each
+			// Sorting by key, size and line puts details that share a key and size next to each
 			// other, so they group into one node.
-			var orderedData = details.OrderBy(d => d.Key).ThenBy(d => d.Size).ThenBy(d => d.Flags);
+			var orderedData = details.OrderBy(d => d.Key).ThenBy(d => d.Size).ThenBy(d => d.Line);
 
 			var currentGroup = new List<Detail>();
 			var key = string.Empty;
@@ -3042,7 +3041,7 @@ namespace App
 				foreach (Bundle bundle in project.Bundles)
 				{
 					TreeNode childNode = new TreeNode(bundle.Total());
-					AddDetailGroup(bundle.Label, childNode);
+					AddDetailGroup(bundle.Details, childNode);
 					childNode.Tag = bundle;
 					parentNode.Nodes.Add(childNode);
 				}
@@ -3166,18 +3165,18 @@ namespace App
 				if (data is ItemBase)
 				{
 					var item = data as ItemBase;
-					record = FindRecord(item.Priority);
-					// Priority and Flags are absolute line numbers. The highlight needs a position
+					record = FindRecord(item.Line);
+					// Line is an absolute line number here and below. The highlight needs a position
 					// relative to the record's StartLine. FindRecord returns null when no record
 					// covers the line.
-					lineLocation = record == null ? 0 : item.Priority - record.StartLine;
+					lineLocation = record == null ? 0 : item.Line - record.StartLine;
 				}
 
 				if (data is Detail)
 				{
 					var detail = data as Detail;
-					record = FindRecord(detail.Flags);
-					lineLocation = record == null ? 0 : detail.Flags - record.StartLine;
+					record = FindRecord(detail.Line);
+					lineLocation = record == null ? 0 : detail.Line - record.StartLine;
 				}
 
 				//Open summary page with selected location on top

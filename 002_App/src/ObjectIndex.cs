@@ -131,8 +131,8 @@ namespace App
                 Records[num].Name = array3[0];
                 Records[num].Id = int.Parse(array3[1]);
                 Records[num].Path = array3[2];
-                Records[num].Size = long.Parse(array3[3]);
-                Records[num].Version = int.Parse(array3[4]);
+                Records[num].DetailsOffset = long.Parse(array3[3]);
+                Records[num].DetailsLength = int.Parse(array3[4]);
                 // Any value other than the one marker string counts as modified.
                 Records[num].IsModified = ((array3[5] == StringTable.GetText618()) ? false : true);
                 Records[num].StartLine = int.Parse(array3[6]);

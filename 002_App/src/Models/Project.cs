@@ -21,7 +21,7 @@ namespace Models
     }
 
     /// <summary>
-    /// One use of a field or object; Flags is the absolute line number of the use.
+    /// One use of a field or object; Line is the absolute line number of the use.
     /// </summary>
     [DataContract(Name = "Detail", Namespace = "")]
     public class Detail
@@ -36,17 +36,17 @@ namespace Models
         public string Value;
 
         [DataMember(Name = "Flags")]
-        public int Flags;
+        public int Line;
     }
 
     /// <summary>
-    /// Priority is the absolute line number where the item starts.
+    /// Line is the absolute line number where the item starts.
     /// </summary>
     [DataContract(Name = "ItemBase", Namespace = "")]
     public class ItemBase
     {
         [DataMember(Name = "Priority")]
-        public int Priority;
+        public int Line;
     }
 
     [DataContract(Name = "Section", Namespace = "")]
@@ -74,14 +74,14 @@ namespace Models
         public string Name;
 
         [DataMember(Name = "Label")]
-        public List<Detail> Label = new List<Detail>();
+        public List<Detail> Details = new List<Detail>();
 
         /// <summary>
         /// The name with the number of its details. Example: "Posting (3)".
         /// </summary>
         public string Total()
         {
-            return Name + " (" + Label.Count + ")";
+            return Name + " (" + Details.Count + ")";
         }
     }
 }
