@@ -57,35 +57,35 @@ namespace App
             fullFilePath = filePath;
             FileStream fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             BinaryReader binaryReader = new BinaryReader(fileStream);
-            long num = 0L;
-            long num2 = 0L;
-            byte[] array;
+            long tableOffset = 0L;
+            long tableLength = 0L;
+            byte[] table;
             try
             {
-                num = binaryReader.ReadInt64();
-                num2 = binaryReader.ReadInt64();
-                array = new byte[num2];
-                fileStream.Seek(num, SeekOrigin.Begin);
+                tableOffset = binaryReader.ReadInt64();
+                tableLength = binaryReader.ReadInt64();
+                table = new byte[tableLength];
+                fileStream.Seek(tableOffset, SeekOrigin.Begin);
                 // Length is cast to int, so the table must stay under 2 GB.
-                fileStream.Read(array, 0, (int)num2);
+                fileStream.Read(table, 0, (int)tableLength);
             }
             finally
             {
                 binaryReader.Close();
                 fileStream.Close();
             }
-            MemoryStream input = new MemoryStream(array);
+            MemoryStream input = new MemoryStream(table);
             binaryReader = new BinaryReader(input);
-            int num3 = (int)(num2 / 8);
-            positions = new long[num3];
-            for (int i = 0; i < num3; i++)
+            int count = (int)(tableLength / 8);
+            positions = new long[count];
+            for (int i = 0; i < count; i++)
             {
                 positions[i] = binaryReader.ReadInt64();
             }
             binaryReader.Close();
             input.Close();
             // One slot per line, filled lazily by ReadRange; unread lines stay null.
-            positionInfo = new List<int>[num3];
+            positionInfo = new List<int>[count];
         }
 
         /// <summary>
@@ -98,36 +98,36 @@ namespace App
             {
                 return;
             }
-            int num = firstLine;
-            while (num <= lastLine && positions[num] == 0L)
+            int start = firstLine;
+            while (start <= lastLine && positions[start] == 0L)
             {
-                num++;
+                start++;
             }
             // No line in range has data, so nothing is read.
-            if (num > lastLine)
+            if (start > lastLine)
             {
                 return;
             }
-            int num2 = lastLine + 1;
+            int end = lastLine + 1;
             // Depends on a non-zero entry existing past lastLine; without one this runs off the
             // table and throws.
-            while (positions[num2] == 0L)
+            while (positions[end] == 0L)
             {
-                num2++;
+                end++;
             }
-            if (num > num2)
+            if (start > end)
             {
                 throw new Exception(StringTable.GetText632());
             }
             // The extra 6 bytes cover the 2-byte tag and 4-byte line number of the next record,
             // which stops the reader.
-            long num3 = positions[num2] - positions[num] + 6;
-            byte[] array = new byte[num3];
+            long length = positions[end] - positions[start] + 6;
+            byte[] bytes = new byte[length];
             FileStream fileStream = new FileStream(fullFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-            fileStream.Seek(positions[num], SeekOrigin.Begin);
-            fileStream.Read(array, 0, (int)num3);
+            fileStream.Seek(positions[start], SeekOrigin.Begin);
+            fileStream.Read(bytes, 0, (int)length);
             fileStream.Close();
-            MemoryStream input = new MemoryStream(array);
+            MemoryStream input = new MemoryStream(bytes);
             BinaryReader binaryReader = new BinaryReader(input);
             readPosInfo(binaryReader, firstLine, lastLine);
             binaryReader.Close();
@@ -141,29 +141,29 @@ namespace App
         private void readPosInfo(BinaryReader binaryReader, int firstLine, int lastLine)
         {
             List<int> list = new List<int>();
-            int num = -1;
+            int line = -1;
             while (true)
             {
-                int num2 = binaryReader.ReadInt16();
-                switch (num2)
+                int tag = binaryReader.ReadInt16();
+                switch (tag)
                 {
                     case 0:
-                        num = binaryReader.ReadInt32();
+                        line = binaryReader.ReadInt32();
                         // A line number before the requested range means the span started at the
                         // wrong place.
-                        if (num < firstLine)
+                        if (line < firstLine)
                         {
                             throw new Exception(StringTable.GetText633());
                         }
                         // The first line past the range ends reading; that is the header the extra
                         // 6 bytes provide.
-                        if (num > lastLine)
+                        if (line > lastLine)
                         {
                             return;
                         }
                         list = new List<int>();
                         // The list is stored at once; later tags append to it by reference.
-                        positionInfo[num] = list;
+                        positionInfo[line] = list;
                         break;
                     case 1:
                         list.Add(1);
@@ -241,49 +241,49 @@ namespace App
             // aligned.
             for (int i = 0; i < list.Count; i += 3)
             {
-                int num = list[i];
-                switch (num)
+                int tag = list[i];
+                switch (tag)
                 {
                     case 1:
                         {
-                            int num5 = list[i + 1];
-                            int num6 = list[i + 2];
+                            int start = list[i + 1];
+                            int length = list[i + 2];
                             // Start and length index into oldSource, so the source line must match
                             // the one the index was built from or Substring throws.
-                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(num5, num6)));
+                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(start, length)));
                             break;
                         }
                     case 2:
                         {
-                            int num5 = list[i + 1];
-                            int num6 = list[i + 2];
+                            int start = list[i + 1];
+                            int length = list[i + 2];
                             stringBuilder.Append(StringTable.GetText636());
-                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(num5, num6)));
+                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(start, length)));
                             stringBuilder.Append(StringTable.GetText637());
                             break;
                         }
                     case 3:
                         {
-                            int num5 = list[i + 1];
-                            int num6 = list[i + 2];
+                            int start = list[i + 1];
+                            int length = list[i + 2];
                             stringBuilder.Append(StringTable.GetText638());
-                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(num5, num6)));
+                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(start, length)));
                             stringBuilder.Append(StringTable.GetText637());
                             break;
                         }
                     case 4:
                         {
-                            int num5 = list[i + 1];
-                            int num6 = list[i + 2];
+                            int start = list[i + 1];
+                            int length = list[i + 2];
                             stringBuilder.Append(StringTable.GetText639());
-                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(num5, num6)));
+                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(start, length)));
                             stringBuilder.Append(StringTable.GetText637());
                             break;
                         }
                     case 5:
                         {
-                            int num5 = list[i + 1];
-                            int num6 = list[i + 2];
+                            int start = list[i + 1];
+                            int length = list[i + 2];
                             int xReference = list[i + 3];
                             int sourceNumber = list[i + 4];
                             stringBuilder.Append(StringTable.GetText640());
@@ -291,7 +291,7 @@ namespace App
                             // the link text holds the value at i + 3 second and i + 4 third.
                             stringBuilder.Append(createJumpLink(fileBeginning, xReference, sourceNumber));
                             stringBuilder.Append(StringTable.GetText635());
-                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(num5, num6)));
+                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(start, length)));
                             stringBuilder.Append(StringTable.GetText641());
                             i += 2;
                             break;
@@ -320,49 +320,49 @@ namespace App
             StringBuilder stringBuilder = new StringBuilder();
             for (int i = 0; i < list.Count; i += 3)
             {
-                int num = list[i];
-                switch (num)
+                int tag = list[i];
+                switch (tag)
                 {
                     case 1:
                         {
-                            int num2 = list[i + 1];
-                            int num3 = list[i + 2];
-                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(num2, num3)));
+                            int start = list[i + 1];
+                            int length = list[i + 2];
+                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(start, length)));
                             break;
                         }
                     case 2:
                         {
-                            int num2 = list[i + 1];
-                            int num3 = list[i + 2];
+                            int start = list[i + 1];
+                            int length = list[i + 2];
                             stringBuilder.Append(StringTable.GetText636());
-                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(num2, num3)));
+                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(start, length)));
                             stringBuilder.Append(StringTable.GetText637());
                             break;
                         }
                     case 3:
                         {
-                            int num2 = list[i + 1];
-                            int num3 = list[i + 2];
+                            int start = list[i + 1];
+                            int length = list[i + 2];
                             stringBuilder.Append(StringTable.GetText638());
-                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(num2, num3)));
+                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(start, length)));
                             stringBuilder.Append(StringTable.GetText637());
                             break;
                         }
                     case 4:
                         {
-                            int num2 = list[i + 1];
-                            int num3 = list[i + 2];
+                            int start = list[i + 1];
+                            int length = list[i + 2];
                             stringBuilder.Append(StringTable.GetText639());
-                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(num2, num3)));
+                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(start, length)));
                             stringBuilder.Append(StringTable.GetText637());
                             break;
                         }
                     case 5:
                         {
-                            int num2 = list[i + 1];
-                            int num3 = list[i + 2];
+                            int start = list[i + 1];
+                            int length = list[i + 2];
                             stringBuilder.Append(StringTable.GetText642());
-                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(num2, num3)));
+                            stringBuilder.Append(WebUtility.HtmlEncode(oldSource.Substring(start, length)));
                             stringBuilder.Append(StringTable.GetText637());
                             i += 2;
                             break;

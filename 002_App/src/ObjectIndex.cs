@@ -14,26 +14,26 @@ namespace App
     /// </summary>
     public class ObjectIndex
     {
-        private string dataPath;
-        private List<long> multiFileIndices;
-        private FileRecord[] objects;
+        private string basePath;
+        private List<long> offsets;
+        private FileRecord[] records;
 
         public string BasePath
         {
-            get { return dataPath; }
-            set { dataPath = value; }
+            get { return basePath; }
+            set { basePath = value; }
         }
 
         public List<long> Offsets
         {
-            get { return multiFileIndices; }
-            set { multiFileIndices = value; }
+            get { return offsets; }
+            set { offsets = value; }
         }
 
         public FileRecord[] Records
         {
-            get { return objects; }
-            set { objects = value; }
+            get { return records; }
+            set { records = value; }
         }
 
         /// <summary>
@@ -45,23 +45,23 @@ namespace App
             Offsets = new List<long>();
             FileStream fileStream = File.Open(BasePath + StringTable.GetText512(), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             BinaryReader binaryReader = new BinaryReader(fileStream);
-            int num;
-            byte[] array;
+            int count;
+            byte[] bytes;
             try
             {
-                num = binaryReader.ReadInt32();
-                // A count of 1000 reads 8000 bytes; a very large count overflows num * 8.
-                array = new byte[num * 8];
-                fileStream.Read(array, 0, num * 8);
+                count = binaryReader.ReadInt32();
+                // A count of 1000 reads 8000 bytes; a very large count overflows count * 8.
+                bytes = new byte[count * 8];
+                fileStream.Read(bytes, 0, count * 8);
             }
             finally
             {
                 binaryReader.Close();
                 fileStream.Close();
             }
-            MemoryStream input = new MemoryStream(array);
+            MemoryStream input = new MemoryStream(bytes);
             binaryReader = new BinaryReader(input);
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < count; i++)
             {
                 Offsets.Add(binaryReader.ReadInt64());
             }
@@ -76,29 +76,29 @@ namespace App
         public string[] ReadLines(int firstLine, int lastLine)
         {
             List<string> list = new List<string>();
-            long num = Offsets[firstLine];
+            long start = Offsets[firstLine];
             // The byte span is cast to int, so a single read must stay under 2 GB.
-            int num2 = (int)(Offsets[lastLine + 1] - num);
-            byte[] array = new byte[num2];
+            int length = (int)(Offsets[lastLine + 1] - start);
+            byte[] bytes = new byte[length];
             FileStream fileStream = File.Open(BasePath + StringTable.GetText511(), FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-            fileStream.Seek(num, SeekOrigin.Begin);
+            fileStream.Seek(start, SeekOrigin.Begin);
             // On a short read the result is an empty array, not a partial one.
-            if (fileStream.Read(array, 0, num2) == num2)
+            if (fileStream.Read(bytes, 0, length) == length)
             {
-                MemoryStream input = new MemoryStream(array);
+                MemoryStream input = new MemoryStream(bytes);
                 // Code page 437 is used to decode the stored text; changing it alters non-ASCII
                 // characters.
                 StreamReader streamReader = new StreamReader(input, Encoding.GetEncoding(437));
-                string item;
+                string line;
                 do
                 {
-                    item = streamReader.ReadLine();
-                    if (item != null)
+                    line = streamReader.ReadLine();
+                    if (line != null)
                     {
-                        list.Add(item);
+                        list.Add(line);
                     }
                 }
-                while (item != null);
+                while (line != null);
                 streamReader.Close();
                 input.Close();
             }
@@ -112,32 +112,31 @@ namespace App
         /// </summary>
         public void LoadRecords(ScriptBridge bridge)
         {
-            string[] array = bridge.ReadRecordText(BasePath + StringTable.GetText514()).Split(new string[1]
+            string[] lines = bridge.ReadRecordText(BasePath + StringTable.GetText514()).Split(new string[1]
             {
                 StringTable.GetText616()
             }, StringSplitOptions.None);
             // Every split piece becomes a record, so a trailing separator yields an empty last
             // piece that fails to parse.
-            Records = new FileRecord[array.Length];
-            int num = 0;
-            string[] array2 = array;
-            foreach (string text in array2)
+            Records = new FileRecord[lines.Length];
+            int index = 0;
+            foreach (string line in lines)
             {
-                string[] array3 = text.Split(new string[1]
+                string[] fields = line.Split(new string[1]
                 {
                     StringTable.GetText617()
                 }, StringSplitOptions.None);
-                Records[num] = new FileRecord();
-                Records[num].Name = array3[0];
-                Records[num].Id = int.Parse(array3[1]);
-                Records[num].Path = array3[2];
-                Records[num].DetailsOffset = long.Parse(array3[3]);
-                Records[num].DetailsLength = int.Parse(array3[4]);
+                Records[index] = new FileRecord();
+                Records[index].Name = fields[0];
+                Records[index].Id = int.Parse(fields[1]);
+                Records[index].Path = fields[2];
+                Records[index].DetailsOffset = long.Parse(fields[3]);
+                Records[index].DetailsLength = int.Parse(fields[4]);
                 // Any value other than the one marker string counts as modified.
-                Records[num].IsModified = ((array3[5] == StringTable.GetText618()) ? false : true);
-                Records[num].StartLine = int.Parse(array3[6]);
-                Records[num].LineCount = int.Parse(array3[7]);
-                num++;
+                Records[index].IsModified = fields[5] != StringTable.GetText618();
+                Records[index].StartLine = int.Parse(fields[6]);
+                Records[index].LineCount = int.Parse(fields[7]);
+                index++;
             }
         }
     }
