@@ -123,7 +123,7 @@ namespace Tests
             ComparisonPanel panel = new ComparisonPanel
             {
                 SelectedRecord = new FileRecord { Name = "Codeunit", Id = 90 },
-                Tree = new ScriptBridge(),
+                Bridge = new ScriptBridge(),
                 ProjectFolder = project + StringTable.GetText36(),
                 LeftFolder = "v1",
                 RightFolder = "v2"

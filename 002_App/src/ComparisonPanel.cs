@@ -13,8 +13,8 @@ namespace App
     /// </summary>
     public class ComparisonPanel : WorkFileBase
     {
-        private FileRecord variableInfo;
-        private ScriptBridge tree;
+        private FileRecord selectedRecord;
+        private ScriptBridge bridge;
         private string projectFolder;
         private string leftFolder;
         private string rightFolder;
@@ -29,14 +29,14 @@ namespace App
 
         public FileRecord SelectedRecord
         {
-            get { return variableInfo; }
-            set { variableInfo = value; }
+            get { return selectedRecord; }
+            set { selectedRecord = value; }
         }
 
-        public ScriptBridge Tree
+        public ScriptBridge Bridge
         {
-            get { return tree; }
-            set { tree = value; }
+            get { return bridge; }
+            set { bridge = value; }
         }
 
         public string ProjectFolder
@@ -66,7 +66,7 @@ namespace App
             ObjectIndex objectIndex = new ObjectIndex();
             objectIndex.BasePath = ProjectFolder + sourceFolder + StringTable.GetText36();
             objectIndex.LoadOffsets();
-            objectIndex.LoadRecords(Tree);
+            objectIndex.LoadRecords(Bridge);
             FileRecord record = objectIndex.Records.Where((FileRecord candidate) => (candidate.Name == SelectedRecord.Name && candidate.Id == SelectedRecord.Id)).FirstOrDefault();
             if (record != null)
             {

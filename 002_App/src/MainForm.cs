@@ -111,13 +111,13 @@ namespace App
 			var envVariable = ReadEnvironmentVariable(StringTable.GetText489());
 
 			//Create main logging
-			Program.SetSession(new LogWriter(appFolder + StringTable.GetText490(), !string.IsNullOrWhiteSpace(envVariable)));
-			Program.GetSession().WriteLogLine(string.Format(StringTable.GetText491(), DateTime.Now));
-			Program.GetSession().WriteLogLine(StringTable.GetText492());
+			Program.SetLog(new LogWriter(appFolder + StringTable.GetText490(), !string.IsNullOrWhiteSpace(envVariable)));
+			Program.GetLog().WriteLogLine(string.Format(StringTable.GetText491(), DateTime.Now));
+			Program.GetLog().WriteLogLine(StringTable.GetText492());
 
 			//Load settings
 			Program.SetSettings(Settings.Load());
-			Program.GetSession().WriteLogLine(StringTable.GetText493());
+			Program.GetLog().WriteLogLine(StringTable.GetText493());
 
 			aboutStatusLabel.Text = ValueTable.Decode();
 
@@ -125,20 +125,20 @@ namespace App
 			var version = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).FileVersion;
 			versionLabel.Text = StringTable.GetText494() + version + StringTable.GetText495();
 
-			Program.GetSession().WriteLogLine(StringTable.GetText496());
+			Program.GetLog().WriteLogLine(StringTable.GetText496());
 
 			BuildOptionsPage();
-			Program.GetSession().WriteLogLine(StringTable.GetText497());
+			Program.GetLog().WriteLogLine(StringTable.GetText497());
 
 			//Restore window layout
 			RestoreLayout();
-			Program.GetSession().WriteLogLine(StringTable.GetText498());
+			Program.GetLog().WriteLogLine(StringTable.GetText498());
 
 			var finder = new ProgramVersionFinder();
 			// The extra project page section is added only when the finder reports 8 or more, or
 			// when the user has turned detection off in the options.
 			var showExtra = finder.NavVersion >= 8 || Program.GetSettings().DisableFinsqlDetection;
-			Program.GetSession().WriteLogLine(StringTable.GetText499());
+			Program.GetLog().WriteLogLine(StringTable.GetText499());
 
 			Bridge.ReadEnvironment();
 
@@ -148,16 +148,16 @@ namespace App
 			// only after the list has been taken.
 			Projects = Bridge.GetProjects();
 			Bridge.ClearProjects();
-			Program.GetSession().WriteLogLine(StringTable.GetText500());
+			Program.GetLog().WriteLogLine(StringTable.GetText500());
 
 			BuildProjectPage(showExtra);
-			Program.GetSession().WriteLogLine(StringTable.GetText501());
+			Program.GetLog().WriteLogLine(StringTable.GetText501());
 
 			BuildHtmlDocument();
-			Program.GetSession().WriteLogLine(StringTable.GetText502());
+			Program.GetLog().WriteLogLine(StringTable.GetText502());
 
 			BuildPageHtml();
-			Program.GetSession().WriteLogLine(StringTable.GetText503());
+			Program.GetLog().WriteLogLine(StringTable.GetText503());
 
 			//Render UI
 			RefreshTabs();
@@ -250,7 +250,7 @@ namespace App
 
 			ComparisonPanel panel = new ComparisonPanel();
 			panel.SelectedRecord = CurrentRecord;
-			panel.Tree = Bridge;
+			panel.Bridge = Bridge;
 			panel.ProjectFolder = Program.GetSettings().DataDirectory + StringTable.GetText36() + CurrentProject.Label + StringTable.GetText36();
 			panel.LeftFolder = CompareVersions[FirstIndex];
 			panel.RightFolder = CompareVersions[LastIndex];
@@ -661,7 +661,7 @@ namespace App
 				// FontDialog sizes are rounded half away from zero, so 10.5 pt becomes 11.
 				// ReadOptions then reads back a whole number, so its half-to-even rounding has no
 				// effect here.
-				int points = (int)Math.Round((double)font.SizeInPoints, MidpointRounding.AwayFromZero);
+				int points = (int)Math.Round(font.SizeInPoints, MidpointRounding.AwayFromZero);
 				optionsBrowser.SetDomValue(StringTable.GetText122(), points);
 				// The chosen font is applied to the settings at once, not only when the form
 				// closes.
@@ -1383,7 +1383,7 @@ namespace App
 		/// </summary>
 		private void OnCompareCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			bool hasResults = ((DiffJob)ActiveJob).GetBlockCount() > 0;
+			bool hasResults = ActiveJob.GetBlockCount() > 0;
 			if (hasResults)
 			{
 				ActiveJob.ShowDifferences();
@@ -1416,7 +1416,7 @@ namespace App
 		private void OnProgressTick(object sender, EventArgs e)
 		{
 			string status = StringTable.GetText276();
-			switch (((DiffJob)ActiveJob).GetStage())
+			switch (ActiveJob.GetStage())
 			{
 				case DiffJob.JobStage.Diffed:
 					status = StringTable.GetText277();
@@ -3014,12 +3014,12 @@ namespace App
 		/// <summary>
 		/// Fill the node of a record with its details, sections and bundles
 		/// </summary>
-		private void FillProjectNode(TreeNode theNode, Project project)
+		private void FillProjectNode(TreeNode recordNode, Project project)
 		{
 			//Empty tree
-			theNode.Nodes.Clear();
+			recordNode.Nodes.Clear();
 
-			AddDetailGroup(project.Tags, theNode);
+			AddDetailGroup(project.Tags, recordNode);
 
 			if (project.Sections.Count > 0)
 			{
@@ -3032,7 +3032,7 @@ namespace App
 					parentNode.Nodes.Add(childNode);
 				}
 
-				theNode.Nodes.Add(parentNode);
+				recordNode.Nodes.Add(parentNode);
 			}
 
 			if (project.Bundles.Count > 0)
@@ -3046,7 +3046,7 @@ namespace App
 					parentNode.Nodes.Add(childNode);
 				}
 
-				theNode.Nodes.Add(parentNode);
+				recordNode.Nodes.Add(parentNode);
 			}
 		}
 
@@ -3459,7 +3459,7 @@ namespace App
 			Program.GetSettings().Save();
 
 			Bridge.Release();
-			Program.GetSession().WriteLogLine(string.Format(StringTable.GetText534(), DateTime.Now));
+			Program.GetLog().WriteLogLine(string.Format(StringTable.GetText534(), DateTime.Now));
 		}
 
 		/// <summary>
@@ -3638,10 +3638,10 @@ namespace App
 
 		#region Single Version
 
-		private void ShowSingleVersionNotice(string toFind)
+		private void ShowSingleVersionNotice(string projectName)
 		{
 			ResultForm dialog = new ResultForm();
-			dialog.SetOutputText(toFind);
+			dialog.SetOutputText(projectName);
 			dialog.ShowDialog(this);
 			dialog.Dispose();
 
@@ -3666,18 +3666,18 @@ namespace App
 			if (HasWhereUsedFiles(WhereUsedPath))
 			{
 				var payloadPath = WhereUsedPath + StringTable.GetText514();
-				var toFind = CurrentProject != null ? CurrentProject.Label : string.Empty;
+				var projectName = CurrentProject != null ? CurrentProject.Label : string.Empty;
 
 				// When the payload check does not return the expected value, a notice and an
 				// import run instead of loading the tree.
 				if (Bridge.ReadFormat(payloadPath) != ScriptBridge.CurrentFormat)
 				{
-					ShowSingleVersionNotice(toFind);
+					ShowSingleVersionNotice(projectName);
 					return;
 				}
 
 				objectIndex.LoadRecords(Bridge);
-				UpdateTitle(toFind);
+				UpdateTitle(projectName);
 				BuildTree();
 			}
 		}
@@ -4294,10 +4294,10 @@ namespace App
 
 			navigating = false;
 
-			mf_Reset();
+			ClearCachedHtml();
 		}
 
-		private void mf_Reset()
+		private void ClearCachedHtml()
 		{
 			cachedHtml = string.Empty;
 		}
@@ -4468,18 +4468,18 @@ namespace App
 			bool inTag = false;
 			int tagStart = 0;
 			bool pastFirstLine = false;
-			for (int o = 0; o < htmlSource.Length; o++)
+			for (int i = 0; i < htmlSource.Length; i++)
 			{
-				char q = htmlSource[o];
-				if (q == '<')
+				char character = htmlSource[i];
+				if (character == '<')
 				{
 					inTag = true;
-					tagStart = o;
+					tagStart = i;
 				}
-				else if (q == '>')
+				else if (character == '>')
 				{
 					inTag = false;
-					if (htmlSource.Substring(tagStart, o - tagStart + 1).ToUpper().IndexOf(StringTable.GetText606()) >= 0)
+					if (htmlSource.Substring(tagStart, i - tagStart + 1).ToUpper().IndexOf(StringTable.GetText606()) >= 0)
 					{
 						if (pastFirstLine)
 						{
@@ -4494,7 +4494,7 @@ namespace App
 				}
 				else if (!inTag)
 				{
-					text[textLength] = q;
+					text[textLength] = character;
 					textLength += 1;
 				}
 			}
@@ -4552,27 +4552,27 @@ namespace App
 			StringBuilder html = new StringBuilder();
 			bool htmlMode = false;
 
-			foreach (char xC in htmlText)
+			foreach (char character in htmlText)
 			{
 				// Spaces are replaced only outside tags, so attribute spacing stays valid. A '<'
 				// inside text would switch this to tag mode.
-				if (xC == '<')
+				if (character == '<')
 				{
 					htmlMode = true;
 				}
 
-				if (xC == '>')
+				if (character == '>')
 				{
 					htmlMode = false;
 				}
 
-				if (xC == ' ' && !htmlMode)
+				if (character == ' ' && !htmlMode)
 				{
 					html.Append(StringTable.GetText609());
 				}
 				else
 				{
-					html.Append(xC);
+					html.Append(character);
 				}
 			}
 

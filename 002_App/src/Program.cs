@@ -11,7 +11,7 @@ namespace App
 	{
 		private static Settings settings;
 
-		private static LogWriter session;
+		private static LogWriter log;
 
 		[STAThread]
 		private static void Main()
@@ -31,14 +31,14 @@ namespace App
 			settings = value;
 		}
 
-		public static LogWriter GetSession()
+		public static LogWriter GetLog()
 		{
-			return session;
+			return log;
 		}
 
-		public static void SetSession(LogWriter value)
+		public static void SetLog(LogWriter value)
 		{
-			session = value;
+			log = value;
 		}
 	}
 }
