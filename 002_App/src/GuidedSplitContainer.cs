@@ -22,12 +22,12 @@ namespace App
             var y1 = 5;
             // Lines stop 5 pixels from top and bottom; on a control shorter than 10 pixels they
             // run upward.
-            var xymax = (Height) - 5;
+            var y2 = Height - 5;
             var x = SplitterDistance;
             var x2 = x + SplitterWidth - 1;
 
-            e.Graphics.DrawLine(Pens.Silver, x, y1, x, xymax);
-            e.Graphics.DrawLine(Pens.Silver, x2, y1, x2, xymax);
+            e.Graphics.DrawLine(Pens.Silver, x, y1, x, y2);
+            e.Graphics.DrawLine(Pens.Silver, x2, y1, x2, y2);
         }
     }
 }

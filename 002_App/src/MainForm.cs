@@ -4701,16 +4701,16 @@ namespace App
 				navigation.Cancel = true;
 
 				url = url.Replace(StringTable.GetText614(), string.Empty);
-				var keyValue = url.Split(new char[] { 'W' });
+				var parts = url.Split(new char[] { 'W' });
 
-				if (keyValue.Length == 3)
+				if (parts.Length == 3)
 				{
-					ExpandLine(int.Parse(keyValue[0]), int.Parse(keyValue[1]), int.Parse(keyValue[2]), url);
+					ExpandLine(int.Parse(parts[0]), int.Parse(parts[1]), int.Parse(parts[2]), url);
 				}
 
-				if (keyValue.Length == 4 && keyValue[0] == StringTable.GetText615())
+				if (parts.Length == 4 && parts[0] == StringTable.GetText615())
 				{
-					CollapseLine(int.Parse(keyValue[1]), url);
+					CollapseLine(int.Parse(parts[1]), url);
 				}
 			}
 		}

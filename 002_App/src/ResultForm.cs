@@ -52,7 +52,7 @@ namespace App
             closeButton = new System.Windows.Forms.Button();
             this.SuspendLayout();
             //
-            // label1
+            // titleLabel
             //
             titleLabel.AutoSize = true;
             titleLabel.Location = new System.Drawing.Point(12, 21);
@@ -61,7 +61,7 @@ namespace App
             titleLabel.TabIndex = 0;
             titleLabel.Text = StringTable.GetText23();
             //
-            // label2
+            // hintLabel
             //
             hintLabel.AutoSize = true;
             hintLabel.Location = new System.Drawing.Point(12, 49);
@@ -70,7 +70,7 @@ namespace App
             hintLabel.TabIndex = 1;
             hintLabel.Text = StringTable.GetText25();
             //
-            // richTextBox1
+            // outputTextBox
             //
             outputTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
             outputTextBox.Location = new System.Drawing.Point(15, 78);
@@ -80,7 +80,7 @@ namespace App
             outputTextBox.TabIndex = 2;
             outputTextBox.Text = StringTable.GetText1();
             //
-            // button1
+            // closeButton
             //
             closeButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             closeButton.Location = new System.Drawing.Point(253, 305);
@@ -91,7 +91,7 @@ namespace App
             closeButton.UseVisualStyleBackColor = true;
             closeButton.Click += new System.EventHandler(this.CloseButton_Click);
             //
-            // CBox
+            // ResultForm
             //
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
