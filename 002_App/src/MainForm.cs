@@ -620,7 +620,7 @@ namespace App
 				}
 				catch
 				{
-					optionsBrowser.ShowMessage(StringTable.GetText130());
+					optionsBrowser.ShowElement(StringTable.GetText130());
 					return;
 				}
 			}
@@ -629,7 +629,7 @@ namespace App
 			// project and version sub-folders built beneath them.
 			if (folder.Length > 180)
 			{
-				optionsBrowser.ShowMessage(StringTable.GetText131());
+				optionsBrowser.ShowElement(StringTable.GetText131());
 				return;
 			}
 
@@ -717,7 +717,7 @@ namespace App
 			// program.
 			if (!File.Exists(path))
 			{
-				optionsBrowser.ShowMessage(StringTable.GetText136());
+				optionsBrowser.ShowElement(StringTable.GetText136());
 				return;
 			}
 
@@ -941,8 +941,8 @@ namespace App
 			optionsBrowser.HideElement(StringTable.GetText172());
 			if (!string.IsNullOrWhiteSpace(item.Error))
 			{
-				optionsBrowser.ShowMessage(StringTable.GetText173());
-				optionsBrowser.SetMessageText(StringTable.GetText174(), item.Error);
+				optionsBrowser.ShowElement(StringTable.GetText173());
+				optionsBrowser.SetInnerText(StringTable.GetText174(), item.Error);
 				return;
 			}
 
@@ -1675,14 +1675,14 @@ namespace App
 				}
 				catch
 				{
-					welcomeBrowser.ShowMessage(StringTable.GetText130());
+					welcomeBrowser.ShowElement(StringTable.GetText130());
 					return;
 				}
 			}
 
 			if (folder.Length > 180)
 			{
-				welcomeBrowser.ShowMessage(StringTable.GetText131());
+				welcomeBrowser.ShowElement(StringTable.GetText131());
 				return;
 			}
 
@@ -2062,8 +2062,8 @@ namespace App
 			{
 				DeleteFolder(item.TempFolder);
 				DeleteFolder(item.TargetFolder);
-				projectBrowser.SetMessageText(StringTable.GetText379(), item.Error);
-				projectBrowser.ShowMessage(StringTable.GetText380());
+				projectBrowser.SetInnerText(StringTable.GetText379(), item.Error);
+				projectBrowser.ShowElement(StringTable.GetText380());
 				return;
 			}
 
@@ -2087,8 +2087,8 @@ namespace App
 			// error.
 			if (archive.Length == 0)
 			{
-				projectBrowser.SetMessageText(StringTable.GetText379(), StringTable.GetText381());
-				projectBrowser.ShowMessage(StringTable.GetText380());
+				projectBrowser.SetInnerText(StringTable.GetText379(), StringTable.GetText381());
+				projectBrowser.ShowElement(StringTable.GetText380());
 				return;
 			}
 
@@ -2096,8 +2096,8 @@ namespace App
 			string tempFolder = Bridge.CreateWorkFolder(out error);
 			if (!string.IsNullOrWhiteSpace(error))
 			{
-				projectBrowser.SetMessageText(StringTable.GetText379(), error);
-				projectBrowser.ShowMessage(StringTable.GetText380());
+				projectBrowser.SetInnerText(StringTable.GetText379(), error);
+				projectBrowser.ShowElement(StringTable.GetText380());
 				return;
 			}
 
@@ -2105,8 +2105,8 @@ namespace App
 			if (!HasWhereUsedFiles(tempFolder + StringTable.GetText36()))
 			{
 				DeleteFolder(tempFolder);
-				projectBrowser.SetMessageText(StringTable.GetText379(), StringTable.GetText382());
-				projectBrowser.ShowMessage(StringTable.GetText380());
+				projectBrowser.SetInnerText(StringTable.GetText379(), StringTable.GetText382());
+				projectBrowser.ShowElement(StringTable.GetText380());
 				return;
 			}
 
@@ -2114,8 +2114,8 @@ namespace App
 			if (!string.IsNullOrWhiteSpace(error))
 			{
 				DeleteFolder(tempFolder);
-				projectBrowser.SetMessageText(StringTable.GetText379(), error);
-				projectBrowser.ShowMessage(StringTable.GetText380());
+				projectBrowser.SetInnerText(StringTable.GetText379(), error);
+				projectBrowser.ShowElement(StringTable.GetText380());
 				return;
 			}
 
@@ -2145,8 +2145,8 @@ namespace App
 			{
 				DeleteFolder(item.TempFolder);
 				DeleteFolder(item.TargetFolder);
-				projectBrowser.SetMessageText(StringTable.GetText384(), item.Error);
-				projectBrowser.ShowMessage(StringTable.GetText385());
+				projectBrowser.SetInnerText(StringTable.GetText384(), item.Error);
+				projectBrowser.ShowElement(StringTable.GetText385());
 				return;
 			}
 
@@ -2160,8 +2160,8 @@ namespace App
 			string tempFolder = Bridge.CreateWorkFolder(out error);
 			if (!string.IsNullOrWhiteSpace(error))
 			{
-				projectBrowser.SetMessageText(StringTable.GetText384(), error);
-				projectBrowser.ShowMessage(StringTable.GetText385());
+				projectBrowser.SetInnerText(StringTable.GetText384(), error);
+				projectBrowser.ShowElement(StringTable.GetText385());
 				return;
 			}
 
@@ -2171,8 +2171,8 @@ namespace App
 			if (!File.Exists(tempFolder + StringTable.GetText375()))
 			{
 				DeleteFolder(tempFolder);
-				projectBrowser.SetMessageText(StringTable.GetText384(), StringTable.GetText386());
-				projectBrowser.ShowMessage(StringTable.GetText385());
+				projectBrowser.SetInnerText(StringTable.GetText384(), StringTable.GetText386());
+				projectBrowser.ShowElement(StringTable.GetText385());
 				return;
 			}
 
@@ -2180,8 +2180,8 @@ namespace App
 			if (!HasWhereUsedFiles(tempFolder + StringTable.GetText36()))
 			{
 				DeleteFolder(tempFolder);
-				projectBrowser.SetMessageText(StringTable.GetText384(), StringTable.GetText382());
-				projectBrowser.ShowMessage(StringTable.GetText385());
+				projectBrowser.SetInnerText(StringTable.GetText384(), StringTable.GetText382());
+				projectBrowser.ShowElement(StringTable.GetText385());
 				return;
 			}
 
@@ -2189,8 +2189,8 @@ namespace App
 			if (!string.IsNullOrWhiteSpace(error))
 			{
 				DeleteFolder(tempFolder);
-				projectBrowser.SetMessageText(StringTable.GetText384(), error);
-				projectBrowser.ShowMessage(StringTable.GetText385());
+				projectBrowser.SetInnerText(StringTable.GetText384(), error);
+				projectBrowser.ShowElement(StringTable.GetText385());
 				return;
 			}
 
@@ -2221,8 +2221,8 @@ namespace App
 			}
 			else
 			{
-				projectBrowser.SetMessageText(StringTable.GetText390(), item.Error);
-				projectBrowser.ShowMessage(StringTable.GetText391());
+				projectBrowser.SetInnerText(StringTable.GetText390(), item.Error);
+				projectBrowser.ShowElement(StringTable.GetText391());
 				return;
 			}
 
@@ -2288,8 +2288,8 @@ namespace App
 			}
 			else
 			{
-				projectBrowser.SetMessageText(StringTable.GetText395(), item.Error);
-				projectBrowser.ShowMessage(StringTable.GetText396());
+				projectBrowser.SetInnerText(StringTable.GetText395(), item.Error);
+				projectBrowser.ShowElement(StringTable.GetText396());
 				return;
 			}
 
@@ -2326,8 +2326,8 @@ namespace App
 			}
 			else
 			{
-				projectBrowser.SetMessageText(StringTable.GetText398(), item.Error);
-				projectBrowser.ShowMessage(StringTable.GetText399());
+				projectBrowser.SetInnerText(StringTable.GetText398(), item.Error);
+				projectBrowser.ShowElement(StringTable.GetText399());
 				return;
 			}
 
@@ -2374,8 +2374,8 @@ namespace App
 			}
 			else
 			{
-				projectBrowser.SetMessageText(StringTable.GetText404(), item.Error);
-				projectBrowser.ShowMessage(StringTable.GetText405());
+				projectBrowser.SetInnerText(StringTable.GetText404(), item.Error);
+				projectBrowser.ShowElement(StringTable.GetText405());
 				return;
 			}
 

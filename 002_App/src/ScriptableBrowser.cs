@@ -162,21 +162,5 @@ namespace App
 
             return open;
         }
-
-        /// <summary>
-        /// Shows the message element with the given id.
-        /// </summary>
-        public void ShowMessage(string id)
-        {
-            ShowElement(id);
-        }
-
-        /// <summary>
-        /// Puts the text of a message into the element with the given id.
-        /// </summary>
-        public void SetMessageText(string id, string text)
-        {
-            SetInnerText(id, text);
-        }
     }
 }
